@@ -7,6 +7,7 @@ using Base;
 using DF;
 using UIHelpers;
 using Utilities;
+using CydeTec.WelrilixUI;
 
 namespace CydeTec
 {

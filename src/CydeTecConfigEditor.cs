@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 
-using DF = DataFlowNET;
 using UIH = UIHelpers;
 using SB = Base;
 using Utilities;

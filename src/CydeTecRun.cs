@@ -8,10 +8,6 @@ using Base;
 using EW4App;
 using UIHelpers;
 
-using CydeTec.DataConvert;
-using CydeTec.DataStreams;
-using CydeTec.DataTasks;
-using CydeTec.DataPipeline;
 using CydeTec.WelrilixUI;
 using CydeTec.WelrilixTaskRun;
 

@@ -4,18 +4,9 @@ using System.Windows.Forms;
 using Base;
 
 using UIHelpers;
-using DF = DataFlowStuff;
 
 namespace CydeTec
 {
-	public enum TCERootNodeType
-	{
-		Hardware,
-		Protocol,
-		Sensors,
-		People
-	}
-
 	public class TCERootNode : System.Windows.Forms.TreeNode
 	{
 		TCERootNodeType m_type;

@@ -14,7 +14,7 @@ namespace CydeTec
 		/// Returns a name not used by any task except settingsToIgnore; with an empty list the
 		/// suggestion is returned unchanged.
 		/// </summary>
-		public string MakeUniqueName(string inSuggestedName, WelrilixTaskSettings settingsToIgnore)
+		public string MakeUniqueName(string inSuggestedName, WelrilixTaskSettings settingsToIgnore = null)
 		{
 			if (base.Count == 0)
 			{

@@ -5,8 +5,6 @@ using DataflowException = DataFlowStuff.DataflowException;
 
 using EW4App;
 
-using DF = DataFlowStuff;
-using Base = Base;
 using Utilities;
 
 namespace CydeTec.WelrilixTaskRun

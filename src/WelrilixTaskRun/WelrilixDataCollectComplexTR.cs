@@ -9,7 +9,6 @@ using DF;
 using Utilities;
 using Base;
 using CydeTec;
-using CydeTec.Utilities;
 
 namespace CydeTec.WelrilixTaskRun {
     public class WelrilixDataCollectComplexTR : WelrilixTaskRunner {

@@ -28,7 +28,7 @@ namespace CydeTec.WelrilixTaskRun
         public override bool ConfigureThePipe ()
         {
             base.ConfigureThePipe();
-            CydeTecConfigurationData cfg = mMainTest.TCD;
+            WelrilixTCD cfg = mMainTest.TCD;
             PipelineConfigurationCollection pipeSettings = cfg.PCC;
             WelrilixOffsetCompensateTaskSettings settings = (WelrilixOffsetCompensateTaskSettings)mSettings;
 

@@ -5,8 +5,6 @@ using DataflowException = DataFlowStuff.DataflowException;
 
 using EW4App;
 
-using Base		= Base;
-using DF		= DataFlowStuff;
 
 namespace CydeTec.WelrilixTaskRun
 {

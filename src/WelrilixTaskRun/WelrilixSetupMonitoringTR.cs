@@ -6,8 +6,6 @@ using DataflowException = DataFlowStuff.DataflowException;
 
 using EW4App;
 
-using Base		= Base;
-using DF		= DataFlowStuff;
 using Utilities;
 
 namespace CydeTec.WelrilixTaskRun
@@ -57,9 +55,9 @@ namespace CydeTec.WelrilixTaskRun
 					DF.ChannelDataPath				rawCDP		= cdpd.MakeCDP();
 
 					DF.ChannelDataPath				rmsCDP		= null;		// only created in Overlaid mode
-					// In every mode except RawOnly, RMS goes onto rawCDP itself, so the primary
+					// In every mode except Raw, RMS goes onto rawCDP itself, so the primary
 					// curve of the feedback sensor is smoothed.
-					if (settings.OperatorPlotStyle != WelrilixSetupMonitoringTaskSettings.PlotStyle.RawOnly && s.SameUserAssignedNameAs(streamSensor))	// setup RMS
+					if (settings.OperatorPlotStyle != WelrilixSetupMonitoringTaskSettings.PlotStyle.Raw && s.SameUserAssignedNameAs(streamSensor))	// setup RMS
 					{
 						EW4App.FilterSlidingRMS		rmsFilter	= WelrilixTaskRunner.MakeRMSFilter(settings.RMSWindowLength,settings.RMSWindowTimeUnit,tcd.SampleRate,settings.UseSlewRateLimiting);
 					

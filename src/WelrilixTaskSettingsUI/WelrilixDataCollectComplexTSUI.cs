@@ -1,0 +1,31 @@
+using DF;
+
+namespace CydeTec.WelrilixTaskSettingsUI
+{
+    /// <summary>
+    /// Settings of complex trajectory collection: the trajectory, the operator's sensors and
+    /// columns, how each sensor is normalized for the subject, the times and the subject's axis.
+    /// </summary>
+    public class WelrilixDataCollectComplexTSUI : WelrilixTSUI
+    {
+        public WelrilixDataCollectComplexTSUI(CydeTecMain mainTest, WelrilixDataCollectComplexTaskSettings settings)
+            : base(mainTest, settings)
+        {
+            InitializeComponent();
+        }
+
+        protected override void InitializeComponent()
+        {
+            if (mSettings == null) return;
+            WelrilixDataCollectComplexTaskSettings s = (WelrilixDataCollectComplexTaskSettings)mSettings;
+            AddTrajectoryFile(s.TrajectoryFile, v => s.TrajectoryFile = v);
+            AddSensorList("Operator's sensors", s.SensorsForOperator, x => !(x is SensorSynthesizedWaveform));
+            AddNumber("Operator plot columns", s.OperatorPlotColumns, 1, 8, 0, v => s.OperatorPlotColumns = (int)v);
+            AddSubjectSensors(s.SensorSettingsForSubject);
+            AddNumber("Run time (s)", s.RunTime, 1, 3600, 0, v => s.RunTime = (int)v);
+            AddNumber("Initial delay (s)", s.InitialDelaySec, 0, 600, 0, v => s.InitialDelaySec = (int)v);
+            AddCheck("Show whole trajectory", s.ShowWholeTrajectory, v => s.ShowWholeTrajectory = v);
+            AddAxis(s.SubjectAxisSettings);
+        }
+    }
+}

@@ -1,0 +1,223 @@
+// Stand-in for the Infragistics WinForms controls the snap-in's screens are built from: an
+// explorer bar whose groups host controls, a tab control, and a collapsible group box. Plain
+// controls that lay out and show their children; the appearance settings are only kept.
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace Infragistics.Win
+{
+	public enum GradientStyle { None, Horizontal, Vertical }
+
+	public class FontData
+	{
+		public string BoldAsString { get; set; }
+		public float SizeInPoints { get; set; }
+	}
+
+	public class Appearance
+	{
+		public Color BackColor { get; set; }
+		public Color BackColor2 { get; set; }
+		public GradientStyle BackGradientStyle { get; set; }
+		public FontData FontData { get; } = new FontData();
+		public Color ForeColor { get; set; }
+		public Color BorderColor { get; set; }
+	}
+}
+
+namespace Infragistics.Win.Misc
+{
+	public enum GroupBoxHeaderPosition { Default, TopInsideBorder, LeftInsideBorder = 10 }
+	public enum GroupBoxViewStyle { Default, Office2007 = 4 }
+
+	public class ContentPadding
+	{
+		public int Bottom { get; set; }
+		public int Left { get; set; }
+		public int Right { get; set; }
+		public int Top { get; set; }
+	}
+
+	/// <summary>A group box that folds to its header when its header is clicked.</summary>
+	public class UltraExpandableGroupBox : GroupBox, ISupportInitialize
+	{
+		bool mExpanded = true;
+		public bool Expanded
+		{
+			get { return mExpanded; }
+			set
+			{
+				if (mExpanded == value) return;
+				mExpanded = value;
+				foreach (Control c in Controls) c.Visible = value;
+				if (!value) Size = new Size(Width, 24); else if (!ExpandedSize.IsEmpty) Size = ExpandedSize;
+				if (ExpandedStateChanged != null) ExpandedStateChanged(this, EventArgs.Empty);
+			}
+		}
+		public Size ExpandedSize { get; set; }
+		public GroupBoxHeaderPosition HeaderPosition { get; set; }
+		public GroupBoxViewStyle ViewStyle { get; set; }
+		public event EventHandler ExpandedStateChanged;
+		public Infragistics.Win.Appearance ContentAreaAppearance { get; set; }
+		public Infragistics.Win.Appearance HeaderAppearance { get; set; }
+		public ContentPadding ContentPadding { get; } = new ContentPadding();
+		public Image ExpansionIndicatorCollapsed { get; set; }
+		public Image ExpansionIndicatorExpanded { get; set; }
+		public void BeginInit() { }
+		public void EndInit() { }
+		protected override void OnMouseClick(MouseEventArgs e)
+		{
+			base.OnMouseClick(e);
+			if (e.Y < 20) Expanded = !Expanded;
+		}
+	}
+
+	public class UltraExpandableGroupBoxPanel : Panel { }
+}
+
+namespace Infragistics.Win.UltraWinExplorerBar
+{
+	public enum GroupStyle { Default, ControlContainer }
+	public enum UltraExplorerBarStyle { ExplorerBar, Listbar }
+	public enum UltraExplorerBarViewStyle { Default, VisualStudio2005 }
+
+	public class GroupSettings
+	{
+		public GroupStyle Style { get; set; }
+		public int ContainerHeight { get; set; } = -1;
+	}
+
+	public class UltraExplorerBarContainerControl : Panel { }
+
+	public class UltraExplorerBarGroup
+	{
+		public UltraExplorerBarContainerControl Container { get; set; }
+		public GroupSettings Settings { get; } = new GroupSettings();
+		public string Text { get; set; }
+	}
+
+	public class UltraExplorerBarGroupsCollection : List<UltraExplorerBarGroup> { }
+
+	/// <summary>A column of groups, each a header over the control container it holds.</summary>
+	public class UltraExplorerBar : Panel, ISupportInitialize
+	{
+		const int kHeader = 24;
+		public UltraExplorerBar() { AutoScroll = true; }
+		public UltraExplorerBarGroupsCollection Groups { get; } = new UltraExplorerBarGroupsCollection();
+		public GroupSettings GroupSettings { get; } = new GroupSettings();
+		public UltraExplorerBarStyle Style { get; set; }
+		public UltraExplorerBarViewStyle ViewStyle { get; set; }
+		public void BeginInit() { }
+		public void EndInit() { PerformLayout(); }
+
+		protected override void OnLayout(LayoutEventArgs e)
+		{
+			base.OnLayout(e);
+			int y = AutoScrollPosition.Y;
+			foreach (UltraExplorerBarGroup g in Groups)
+			{
+				y += kHeader;
+				if (g.Container == null) continue;
+				int h = g.Settings.ContainerHeight >= 0 ? g.Settings.ContainerHeight : ClientSize.Height - y;
+				g.Container.SetBounds(0, y, ClientSize.Width, Math.Max(h, 0));
+				y += Math.Max(h, 0);
+			}
+			Invalidate();
+		}
+
+		protected override void OnPaint(PaintEventArgs e)
+		{
+			base.OnPaint(e);
+			int y = AutoScrollPosition.Y;
+			foreach (UltraExplorerBarGroup g in Groups)
+			{
+				Rectangle r = new Rectangle(0, y, ClientSize.Width, kHeader);
+				e.Graphics.FillRectangle(SystemBrushes.ControlDark, r);
+				TextRenderer.DrawText(e.Graphics, g.Text, Font, r, Color.White, TextFormatFlags.VerticalCenter);
+				y += kHeader + (g.Container == null ? 0 : g.Container.Height);
+			}
+		}
+	}
+}
+
+namespace Infragistics.Win.UltraWinTabs
+{
+	public enum TabLayoutStyle { Default, SingleRowJustified }
+	public enum TabOrientation { Default, LeftTop }
+	public enum TextOrientation { Default, Horizontal }
+}
+
+namespace Infragistics.Win.UltraWinTabControl
+{
+	public enum UltraTabControlStyle { Default, PropertyPage }
+
+	public class UltraTabPageControl : Panel { }
+	public class UltraTabSharedControlsPage : UltraTabPageControl { }
+
+	public class UltraTab
+	{
+		public UltraTabPageControl TabPage { get; set; }
+		public string Text { get; set; }
+	}
+
+	public class UltraTabsCollection : List<UltraTab> { }
+
+	/// <summary>Tabs along the top; a click on one shows its page.</summary>
+	public class UltraTabControl : Panel, ISupportInitialize
+	{
+		const int kHeader = 24;
+		int mSelected;
+		public Infragistics.Win.Appearance ActiveTabAppearance { get; set; }
+		public Infragistics.Win.Appearance SelectedTabAppearance { get; set; }
+		public UltraTabSharedControlsPage SharedControlsPage { get; set; }
+		public UltraTabControlStyle Style { get; set; }
+		public Infragistics.Win.UltraWinTabs.TabLayoutStyle TabLayoutStyle { get; set; }
+		public Infragistics.Win.UltraWinTabs.TabOrientation TabOrientation { get; set; }
+		public Infragistics.Win.UltraWinTabs.TextOrientation TextOrientation { get; set; }
+		public UltraTabsCollection Tabs { get; } = new UltraTabsCollection();
+		public int SelectedTabIndex { get { return mSelected; } set { mSelected = value; PerformLayout(); } }
+		public void BeginInit() { }
+		public void EndInit() { PerformLayout(); }
+
+		Rectangle HeaderRect(int i)
+		{
+			int w = ClientSize.Width / Math.Max(1, Tabs.Count);
+			return new Rectangle(i * w, 0, w, kHeader);
+		}
+
+		protected override void OnLayout(LayoutEventArgs e)
+		{
+			base.OnLayout(e);
+			for (int i = 0; i < Tabs.Count; i++)
+				if (Tabs[i].TabPage != null)
+				{
+					Tabs[i].TabPage.SetBounds(0, kHeader, ClientSize.Width, Math.Max(0, ClientSize.Height - kHeader));
+					Tabs[i].TabPage.Visible = i == mSelected;
+				}
+			if (SharedControlsPage != null) SharedControlsPage.Visible = false;
+			Invalidate();
+		}
+
+		protected override void OnPaint(PaintEventArgs e)
+		{
+			base.OnPaint(e);
+			for (int i = 0; i < Tabs.Count; i++)
+			{
+				Rectangle r = HeaderRect(i);
+				e.Graphics.FillRectangle(i == mSelected ? SystemBrushes.Window : SystemBrushes.Control, r);
+				e.Graphics.DrawRectangle(SystemPens.ControlDark, r);
+				TextRenderer.DrawText(e.Graphics, Tabs[i].Text, Font, r, SystemColors.ControlText, TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter);
+			}
+		}
+
+		protected override void OnMouseClick(MouseEventArgs e)
+		{
+			base.OnMouseClick(e);
+			for (int i = 0; i < Tabs.Count; i++)
+				if (HeaderRect(i).Contains(e.Location)) SelectedTabIndex = i;
+		}
+	}
+}
