@@ -15,6 +15,16 @@ namespace DF
 	[Serializable]
 	public class TestConfigurationDescriptor
 	{
+		/// <summary>A new configuration is for the database's first subject and operator.</summary>
+		public TestConfigurationDescriptor()
+		{
+			foreach (DBUserItem u in DB.Get().UserCollection)
+			{
+				if (Subject == null && u.IsSubject) Subject = u;
+				if (Operator == null && u.IsOperator) Operator = u;
+			}
+		}
+
 		public string Name { get; set; }
 		public PipelineConfigurationCollection PCC { get; set; } = new PipelineConfigurationCollection();
 		public long PCCKey { get; set; } = -1;

@@ -86,8 +86,14 @@ namespace Infragistics.Win.UltraWinExplorerBar
 
 	public class GroupSettings
 	{
+		int mHeight = -1;
+		internal Control Owner;
 		public GroupStyle Style { get; set; }
-		public int ContainerHeight { get; set; } = -1;
+		public int ContainerHeight
+		{
+			get { return mHeight; }
+			set { mHeight = value; if (Owner != null) Owner.PerformLayout(); }
+		}
 	}
 
 	public class UltraExplorerBarContainerControl : Panel { }
@@ -99,14 +105,24 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		public string Text { get; set; }
 	}
 
-	public class UltraExplorerBarGroupsCollection : List<UltraExplorerBarGroup> { }
+	public class UltraExplorerBarGroupsCollection : List<UltraExplorerBarGroup>
+	{
+		readonly Control mOwner;
+		internal UltraExplorerBarGroupsCollection(Control owner) { mOwner = owner; }
+		public new void AddRange(IEnumerable<UltraExplorerBarGroup> groups)
+		{
+			foreach (UltraExplorerBarGroup g in groups) g.Settings.Owner = mOwner;
+			base.AddRange(groups);
+			mOwner.PerformLayout();
+		}
+	}
 
 	/// <summary>A column of groups, each a header over the control container it holds.</summary>
 	public class UltraExplorerBar : Panel, ISupportInitialize
 	{
 		const int kHeader = 24;
-		public UltraExplorerBar() { AutoScroll = true; }
-		public UltraExplorerBarGroupsCollection Groups { get; } = new UltraExplorerBarGroupsCollection();
+		public UltraExplorerBar() { Groups = new UltraExplorerBarGroupsCollection(this); AutoScroll = true; }
+		public UltraExplorerBarGroupsCollection Groups { get; }
 		public GroupSettings GroupSettings { get; } = new GroupSettings();
 		public UltraExplorerBarStyle Style { get; set; }
 		public UltraExplorerBarViewStyle ViewStyle { get; set; }

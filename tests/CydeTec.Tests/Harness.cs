@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Diagnostics;
 using System.IO;
 using System.Reflection;
@@ -20,6 +22,7 @@ namespace CydeTec.Tests
 		/// <summary>A fresh database; the acceptance screen already accepted unless asked for.</summary>
 		public static CydeTecMain Start(bool showAcceptance = false)
 		{
+			Close();
 			DbPath = Path.Combine(Path.GetTempPath(), "cydetec-test-" + Guid.NewGuid().ToString("N") + ".db");
 			DB.Open(DbPath);
 			if (!showAcceptance)
@@ -28,15 +31,25 @@ namespace CydeTec.Tests
 				d.Props["ShowStartupAcceptanceScreen"] = "False";
 				DB.Get().TestDescriptionCollection.Add(d);
 			}
-			return Restart();
+			return Launch();
 		}
 
 		/// <summary>Closes the main window (the test saves on exit) and starts again on the same database file.</summary>
 		public static CydeTecMain Restart()
 		{
+			Close();
+			return Launch();
+		}
+
+		static void Close()
+		{
 			MainForm old = MainForm.Get();
 			if (old.Visible) old.Close();
 			old.Dispose();
+		}
+
+		static CydeTecMain Launch()
+		{
 			DB.Open(DbPath);
 			MainForm form = MainForm.Get();
 			CydeTecMain test = CydeTecExample.Program.Load(form);
@@ -98,6 +111,32 @@ namespace CydeTec.Tests
 					}
 			};
 			t.Start();
+		}
+
+		/// <summary>Types the path into the next file dialog and presses its Open or Save button.</summary>
+		public static void AnswerFileDialog(string path)
+		{
+			Answer<Form>(f =>
+			{
+				foreach (Control c in All(f))
+					if (c.GetType() == typeof(ComboBox) && ((ComboBox)c).DropDownStyle == ComboBoxStyle.DropDown) c.Text = path;
+				foreach (Control c in All(f))
+					if (c is Button && IsOk(c)) ((Button)c).PerformClick();
+			}, f => All(f).Any(IsOk));
+		}
+
+		static bool IsOk(Control c)
+		{
+			return c is Button && (c.Text.Replace("&", "") == "Open" || c.Text.Replace("&", "") == "Save");
+		}
+
+		static IEnumerable<Control> All(Control c)
+		{
+			foreach (Control child in c.Controls)
+			{
+				yield return child;
+				foreach (Control d in All(child)) yield return d;
+			}
 		}
 
 		/// <summary>A private field of an object, for reaching the controls a screen is built from.</summary>
