@@ -154,7 +154,13 @@ namespace UIHelpers
 			get { return (string)mCombo.SelectedItem; }
 			set { mCombo.SelectedItem = value; }
 		}
-		public PipelineConfigurationCollection PCC { get; set; }
+		PipelineConfigurationCollection mPCC;
+		/// <summary>The configuration whose channel allocation is shown; setting it reports the selection again.</summary>
+		public PipelineConfigurationCollection PCC
+		{
+			get { return mPCC; }
+			set { mPCC = value; if (SelectedAD != null && SelectedIndexChanged != null) SelectedIndexChanged(this, EventArgs.Empty); }
+		}
 		public event EventHandler SelectedIndexChanged;
 	}
 
