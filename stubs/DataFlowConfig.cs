@@ -298,24 +298,24 @@ namespace DF
 			foreach (WaveformSegment s in Segments) { s.T1 = s.T1 * scale + shift; s.T2 = s.T2 * scale + shift; }
 		}
 
-		/// <summary>Puts a flat start of delaySec before a trajectory of runTime seconds.</summary>
+		/// <summary>Makes the first delaySec of a run of runTime seconds flat, the trajectory following in the rest.</summary>
 		public void AddInitialDelay(int delaySec, int runTime)
 		{
-			double total = delaySec + runTime;
-			if (delaySec <= 0 || total <= 0) return;
-			Rescale(runTime / total, delaySec / total);
+			if (delaySec <= 0 || runTime <= delaySec) return;
+			double d = (double)delaySec / runTime;
+			Rescale(1 - d, d);
 			float v = Segments.Count == 0 ? 0 : Segments[0].V1;
-			Segments.Insert(0, new WaveformSegment { V1 = v, V2 = v, T1 = 0, T2 = delaySec / total });
+			Segments.Insert(0, new WaveformSegment { V1 = v, V2 = v, T1 = 0, T2 = d });
 		}
 
-		/// <summary>Puts a flat end of delaySec after a trajectory of runTime seconds.</summary>
+		/// <summary>Makes the last delaySec of a run of runTime seconds flat, the trajectory coming before.</summary>
 		public void AddEndingDelay(int delaySec, int runTime)
 		{
-			double total = delaySec + runTime;
-			if (delaySec <= 0 || total <= 0) return;
-			Rescale(runTime / total, 0);
+			if (delaySec <= 0 || runTime <= delaySec) return;
+			double d = (double)delaySec / runTime;
+			Rescale(1 - d, 0);
 			float v = Segments.Count == 0 ? 0 : Segments[Segments.Count - 1].V2;
-			Segments.Add(new WaveformSegment { V1 = v, V2 = v, T1 = runTime / total, T2 = 1 });
+			Segments.Add(new WaveformSegment { V1 = v, V2 = v, T1 = 1 - d, T2 = 1 });
 		}
 
 		/// <summary>Seconds, in a run of runTime seconds, before the trajectory first changes.</summary>

@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Printing;
-using System.Media;
 using System.Windows.Forms;
 using Base;
 using DF;
@@ -537,7 +536,7 @@ namespace UIHelpers
 			Text = Math.Max(mRemaining, 0).ToString();
 			if (mRemaining > 0) return;
 			mTimer.Stop();
-			if (PlayBeep) SystemSounds.Beep.Play();
+			if (PlayBeep) Console.Beep();
 			if (CountdownDone != null) CountdownDone(this, EventArgs.Empty);
 		}
 	}

@@ -123,7 +123,7 @@ namespace CydeTec.WelrilixTaskRun
 			ws0.V1								= 0.0f;
 			ws0.V2								= 0.0f;
 			ws0.T1								= 0.0;
-			ws0.T2								= (double)(kInitialDelay / (kInitialDelay + settings.RunTime));
+			ws0.T2								= (double)kInitialDelay / (kInitialDelay + settings.RunTime);
 			swd.Segments.Add(ws0);
 
 			// step up to the contraction level
@@ -131,7 +131,7 @@ namespace CydeTec.WelrilixTaskRun
 			ws1.V1								= 0.0f;
 			// The target is a percentage, so 30 becomes 0.3 on the normalized scale.
 			ws1.V2								= settings.TargetContraction / 100.0f;
-			ws1.T1								= (double)(kInitialDelay / (kInitialDelay + settings.RunTime));
+			ws1.T1								= (double)kInitialDelay / (kInitialDelay + settings.RunTime);
 			// The ramp lasts a quarter of RunTime. For example, with RunTime 20 it ends at (5 + 5)
 			// / 25 = 0.4.
 			ws1.T2								= (double)((kInitialDelay + settings.RunTime / 4.0f) / (kInitialDelay + settings.RunTime));
