@@ -34,6 +34,7 @@ namespace CydeTec.WelrilixTaskRun
 		private Timer mPromptTimer;
 		private Timer mNextStepTimer;
 		private DateTime mFirstSampleTime;
+		private List<WelrilixPromptInfo> mPrompts = new List<WelrilixPromptInfo>();
 		private int mNextPrompt;
 		private int mRepsDone;
 		private bool mHooked;
@@ -58,14 +59,22 @@ namespace CydeTec.WelrilixTaskRun
 			labelSubjectText.Font = new Font(Font.FontFamily, prefs.SubjectTextSize, FontStyle.Bold);
 		}
 
+		/// <summary>
+		/// Shows the runner's own instruction to the operator; a task with prompts of its own
+		/// shows those instead.
+		/// </summary>
 		public void ShowOperatorText(string text)
 		{
-			labelOperatorPrompt.Text = text;
+			if (mSettings == null || mSettings.UseDefaultPrompts) labelOperatorPrompt.Text = text;
 		}
 
+		/// <summary>
+		/// Shows the runner's own instruction to the subject; a task with prompts of its own shows
+		/// those instead.
+		/// </summary>
 		public void ShowSubjectText(string text)
 		{
-			labelSubjectText.Text = text;
+			if (mSettings == null || mSettings.UseDefaultPrompts) labelSubjectText.Text = text;
 		}
 
 		#region life cycle
@@ -109,8 +118,9 @@ namespace CydeTec.WelrilixTaskRun
 		public virtual void FirstSampleAcquired()
 		{
 			mFirstSampleTime = DateTime.Now;
-			if (!mSettings.UseDefaultPrompts && mSettings.PromptList != null && mSettings.PromptList.Count > 0)
-				mPromptTimer.Start();
+			mPrompts = mSettings.UseDefaultPrompts || mSettings.PromptList == null ? new List<WelrilixPromptInfo>() : new List<WelrilixPromptInfo>(mSettings.PromptList);
+			mPrompts.Sort((a, b) => a.TimeSec.CompareTo(b.TimeSec));
+			if (mPrompts.Count > 0) mPromptTimer.Start();
 		}
 
 		/// <summary>
@@ -161,7 +171,7 @@ namespace CydeTec.WelrilixTaskRun
 			if (mSettings.StartTriggerProvider != null)
 			{
 				// The device's start trigger arrives as soon as it is armed.
-				ShowOperatorText("Started by " + mSettings.StartTriggerProvider);
+				labelOperatorPrompt.Text = "Started by " + mSettings.StartTriggerProvider;
 				StartAcquiring();
 			}
 			else if (mSettings.StartAcqImmediately)
@@ -230,11 +240,11 @@ namespace CydeTec.WelrilixTaskRun
 		private void PromptTick(object sender, EventArgs e)
 		{
 			double elapsed = (DateTime.Now - mFirstSampleTime).TotalSeconds;
-			while (mNextPrompt < mSettings.PromptList.Count && mSettings.PromptList[mNextPrompt].TimeSec <= elapsed)
+			while (mNextPrompt < mPrompts.Count && mPrompts[mNextPrompt].TimeSec <= elapsed)
 			{
-				WelrilixPromptInfo p = mSettings.PromptList[mNextPrompt++];
-				if (!string.IsNullOrEmpty(p.SubjectPromptText)) ShowSubjectText(p.SubjectPromptText);
-				if (!string.IsNullOrEmpty(p.OperatorPromptText)) ShowOperatorText(p.OperatorPromptText);
+				WelrilixPromptInfo p = mPrompts[mNextPrompt++];
+				if (!string.IsNullOrEmpty(p.SubjectPromptText)) labelSubjectText.Text = p.SubjectPromptText;
+				if (!string.IsNullOrEmpty(p.OperatorPromptText)) labelOperatorPrompt.Text = p.OperatorPromptText;
 				if (p.UseTTS) TextToSpeech.Get().SpeakText(p.SubjectPromptText);
 				if (p.AudioFile != null)
 				{
@@ -248,7 +258,7 @@ namespace CydeTec.WelrilixTaskRun
 					}
 				}
 			}
-			if (mNextPrompt >= mSettings.PromptList.Count) mPromptTimer.Stop();
+			if (mNextPrompt >= mPrompts.Count) mPromptTimer.Stop();
 		}
 
 		#endregion
