@@ -71,7 +71,8 @@ namespace DF
 		public string Name { get; set; }
 		public object MainPort { get { return this; } }
 		public DrawingParameters DrawingParameters { get; set; } = new DrawingParameters();
-		internal DrawingParameters CurveParameters = new DrawingParameters();
+		/// <summary>How each source is drawn, in the order of Sources.</summary>
+		internal List<DrawingParameters> CurveParameters = new List<DrawingParameters>();
 		public YAxis BandYAxis { get; } = new YAxis();
 		internal List<ChannelDataPath> Sources { get; } = new List<ChannelDataPath>();
 
@@ -87,24 +88,27 @@ namespace DF
 			return (float)(r.Bottom - (v - lo) / (hi - lo) * r.Height);
 		}
 
-		/// <summary>Draws the samples in the visible time window as a curve.</summary>
+		/// <summary>Draws the samples of each source in the visible time window as a curve.</summary>
 		internal virtual void Draw(Graphics g, Rectangle r, TimeAxis ta)
 		{
-			List<float> d = Data;
-			if (d == null || d.Count < 2) return;
-			if (BandYAxis.Autoscale)
+			for (int s = 0; s < Sources.Count; s++)
 			{
-				float max = 0;
-				for (int i = Math.Max(0, d.Count - 2000); i < d.Count; i++) max = Math.Max(max, Math.Abs(d[i]));
-				if (max > BandYAxis.LastSampleValue) BandYAxis.SetNewSampleValues(BandYAxis.FirstSampleValue < 0 ? -max : BandYAxis.FirstSampleValue, max, true);
+				List<float> d = Sources[s].OutputChannel == null ? null : Sources[s].OutputChannel.Data;
+				if (d == null || d.Count < 2) continue;
+				if (BandYAxis.Autoscale)
+				{
+					float max = 0;
+					for (int i = Math.Max(0, d.Count - 2000); i < d.Count; i++) max = Math.Max(max, Math.Abs(d[i]));
+					if (max > BandYAxis.LastSampleValue) BandYAxis.SetNewSampleValues(BandYAxis.FirstSampleValue < 0 ? -max : BandYAxis.FirstSampleValue, max, true);
+				}
+				int a = Math.Max(0, (int)ta.ViewStart), b = Math.Min(d.Count, (int)(ta.ViewStart + ta.Span));
+				if (b - a < 2) continue;
+				int step = Math.Max(1, (b - a) / Math.Max(1, r.Width));
+				List<PointF> pts = new List<PointF>();
+				for (int i = a; i < b; i += step) pts.Add(new PointF(r.Left + (float)((i - ta.ViewStart) / ta.Span * r.Width), Y(d[i], r)));
+				if (pts.Count < 2) continue;
+				using (Pen p = new Pen(CurveParameters[s].LineColor, CurveParameters[s].Thickness)) g.DrawLines(p, pts.ToArray());
 			}
-			int a = Math.Max(0, (int)ta.ViewStart), b = Math.Min(d.Count, (int)(ta.ViewStart + ta.Span));
-			if (b - a < 2) return;
-			int step = Math.Max(1, (b - a) / Math.Max(1, r.Width));
-			List<PointF> pts = new List<PointF>();
-			for (int i = a; i < b; i += step) pts.Add(new PointF(r.Left + (float)((i - ta.ViewStart) / ta.Span * r.Width), Y(d[i], r)));
-			if (pts.Count < 2) return;
-			using (Pen p = new Pen(CurveParameters.LineColor, CurveParameters.Thickness)) g.DrawLines(p, pts.ToArray());
 		}
 	}
 
@@ -128,7 +132,7 @@ namespace DF
 				float v = d[d.Count - 1];
 				if (BandYAxis.Autoscale && v > BandYAxis.LastSampleValue) BandYAxis.SetNewSampleValues(BandYAxis.FirstSampleValue, v, true);
 				float y = Y(v, r);
-				using (SolidBrush b = new SolidBrush(CurveParameters.LineColor))
+				using (SolidBrush b = new SolidBrush(CurveParameters[0].LineColor))
 					g.FillRectangle(b, r.Left + r.Width / 4, Math.Min(y, y0), r.Width / 2, Math.Abs(y0 - y));
 			}
 			if (ShowDragBar)

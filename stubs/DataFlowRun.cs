@@ -27,7 +27,7 @@ namespace DF
 		public void AddStrip(int band, PipelineOutputBase po, object port, DrawingParameters dp)
 		{
 			po.Sources.Add(mOwner);
-			if (dp != null) po.CurveParameters = dp;
+			po.CurveParameters.Add(dp ?? new DrawingParameters());
 		}
 	}
 

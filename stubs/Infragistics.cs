@@ -117,10 +117,15 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		}
 	}
 
-	/// <summary>A column of groups, each a header over the control container it holds.</summary>
+	/// <summary>
+	/// A column of groups, each a header over the control container it holds. As a list bar it
+	/// shows every header and the container of the selected group only; a click on a header
+	/// selects its group.
+	/// </summary>
 	public class UltraExplorerBar : Panel, ISupportInitialize
 	{
 		const int kHeader = 24;
+		UltraExplorerBarGroup mSelected;
 		public UltraExplorerBar() { Groups = new UltraExplorerBarGroupsCollection(this); AutoScroll = true; }
 		public UltraExplorerBarGroupsCollection Groups { get; }
 		public GroupSettings GroupSettings { get; } = new GroupSettings();
@@ -128,6 +133,15 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		public UltraExplorerBarViewStyle ViewStyle { get; set; }
 		public void BeginInit() { }
 		public void EndInit() { PerformLayout(); }
+
+		bool Listbar { get { return Style == UltraExplorerBarStyle.Listbar; } }
+
+		int Height(UltraExplorerBarGroup g)
+		{
+			if (g.Container == null || (Listbar && g != (mSelected ?? Groups[0]))) return 0;
+			if (Listbar || g.Settings.ContainerHeight < 0) return Math.Max(0, ClientSize.Height - kHeader * Groups.Count);
+			return g.Settings.ContainerHeight;
+		}
 
 		protected override void OnLayout(LayoutEventArgs e)
 		{
@@ -137,9 +151,9 @@ namespace Infragistics.Win.UltraWinExplorerBar
 			{
 				y += kHeader;
 				if (g.Container == null) continue;
-				int h = g.Settings.ContainerHeight >= 0 ? g.Settings.ContainerHeight : ClientSize.Height - y;
-				g.Container.SetBounds(0, y, ClientSize.Width, Math.Max(h, 0));
-				y += Math.Max(h, 0);
+				g.Container.Visible = !Listbar || Height(g) > 0;
+				g.Container.SetBounds(0, y, ClientSize.Width, Height(g));
+				y += Height(g);
 			}
 			Invalidate();
 		}
@@ -153,7 +167,18 @@ namespace Infragistics.Win.UltraWinExplorerBar
 				Rectangle r = new Rectangle(0, y, ClientSize.Width, kHeader);
 				e.Graphics.FillRectangle(SystemBrushes.ControlDark, r);
 				TextRenderer.DrawText(e.Graphics, g.Text, Font, r, Color.White, TextFormatFlags.VerticalCenter);
-				y += kHeader + (g.Container == null ? 0 : g.Container.Height);
+				y += kHeader + Height(g);
+			}
+		}
+
+		protected override void OnMouseClick(MouseEventArgs e)
+		{
+			base.OnMouseClick(e);
+			int y = AutoScrollPosition.Y;
+			foreach (UltraExplorerBarGroup g in Groups)
+			{
+				if (e.Y >= y && e.Y < y + kHeader) { mSelected = g; PerformLayout(); return; }
+				y += kHeader + Height(g);
 			}
 		}
 	}

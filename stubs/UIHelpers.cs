@@ -196,6 +196,32 @@ namespace UIHelpers
 		public event EventHandler EditComplete;
 		public event EventHandler BoolToggleComplete;
 
+		protected override void OnDrawColumnHeader(DrawListViewColumnHeaderEventArgs e) { e.DrawDefault = true; }
+
+		protected override void OnDrawItem(DrawListViewItemEventArgs e) { if (View != View.Details) e.DrawDefault = true; }
+
+		/// <summary>Draws a cell: its colours, its image, or a check box for a true/false cell.</summary>
+		protected override void OnDrawSubItem(DrawListViewSubItemEventArgs e)
+		{
+			Rectangle r = e.Bounds;
+			using (SolidBrush b = new SolidBrush(e.Item.Selected ? SystemColors.Highlight : (e.SubItem.BackColor.IsEmpty ? BackColor : e.SubItem.BackColor)))
+				e.Graphics.FillRectangle(b, r);
+			if (e.SubItem is EXBoolListViewSubItem bsi)
+			{
+				EXBoolColumnHeader h = e.Header as EXBoolColumnHeader;
+				Image img = h == null ? null : (bsi.BoolValue ? h.TrueImage : h.FalseImage);
+				if (img != null) e.Graphics.DrawImage(img, r.X + ControlPadding, r.Y + (r.Height - 16) / 2, 16, 16);
+				else CheckBoxRenderer.DrawCheckBox(e.Graphics, new Point(r.X + ControlPadding, r.Y + (r.Height - 13) / 2), bsi.BoolValue ? System.Windows.Forms.VisualStyles.CheckBoxState.CheckedNormal : System.Windows.Forms.VisualStyles.CheckBoxState.UncheckedNormal);
+				return;
+			}
+			if (e.SubItem is EXImageListViewSubItem isi && isi.Image != null)
+			{
+				e.Graphics.DrawImage(isi.Image, r.X + ControlPadding, r.Y + (r.Height - 16) / 2, 16, 16);
+				r = new Rectangle(r.X + 20, r.Y, Math.Max(0, r.Width - 20), r.Height);
+			}
+			TextRenderer.DrawText(e.Graphics, e.SubItem.Text, Font, r, e.Item.Selected ? SystemColors.HighlightText : (e.SubItem.ForeColor.IsEmpty ? ForeColor : e.SubItem.ForeColor), TextFormatFlags.VerticalCenter | TextFormatFlags.Left);
+		}
+
 		protected override void OnMouseClick(MouseEventArgs e)
 		{
 			ListViewHitTestInfo hit = HitTest(e.Location);

@@ -383,13 +383,12 @@ namespace CydeTec.WelrilixTaskRun
 			buttonDone.Text = "Done";
 			buttonDone.Click += delegate { UserChoseTaskDone(); };
 			FlowLayoutPanel buttons = new FlowLayoutPanel();
-			buttons.Dock = DockStyle.Right;
-			buttons.AutoSize = true;
-			buttons.WrapContents = false;
+			buttons.Dock = DockStyle.Top;
+			buttons.Height = 32;
 			buttons.Controls.AddRange(new Control[] { buttonStart, buttonStop, buttonCustomAction, buttonDone });
 			Panel operatorTop = new Panel();
 			operatorTop.Dock = DockStyle.Top;
-			operatorTop.Height = 60;
+			operatorTop.Height = 100;
 			operatorTop.Controls.Add(labelOperatorPrompt);
 			operatorTop.Controls.Add(countdownLabelOperator);
 			operatorTop.Controls.Add(buttons);
