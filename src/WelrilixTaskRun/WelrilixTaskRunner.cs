@@ -265,27 +265,25 @@ namespace CydeTec.WelrilixTaskRun
 
 		#region static helpers
 
-		private static int Points(double windowLength, WelrilixTaskSettings.TimeUnit unit, int sampleRate)
+		/// <summary>
+		/// An RMS filter over a window given in seconds (at the sample rate) or in points.
+		/// </summary>
+		private static T MakeRms<T>(T f, double windowLength, WelrilixTaskSettings.TimeUnit unit, int sampleRate, bool useSlewRateLimiting) where T : EW4App.FilterSlidingRMS
 		{
-			return Math.Max(1, (int)Math.Round(unit == WelrilixTaskSettings.TimeUnit.Seconds ? windowLength * sampleRate : windowLength));
+			f.WindowPoints = Math.Max(1, (int)Math.Round(unit == WelrilixTaskSettings.TimeUnit.Seconds ? windowLength * sampleRate : windowLength));
+			f.SlewRateLimiting = useSlewRateLimiting;
+			f.InstanceName = "RMS";
+			return f;
 		}
 
 		public static EW4App.FilterSlidingRMS MakeRMSFilter(double windowLength, WelrilixTaskSettings.TimeUnit unit, int sampleRate, bool useSlewRateLimiting)
 		{
-			EW4App.FilterSlidingRMS f = new EW4App.FilterSlidingRMS();
-			f.WindowPoints = Points(windowLength, unit, sampleRate);
-			f.SlewRateLimiting = useSlewRateLimiting;
-			f.InstanceName = "RMS";
-			return f;
+			return MakeRms(new EW4App.FilterSlidingRMS(), windowLength, unit, sampleRate, useSlewRateLimiting);
 		}
 
 		public static EW4App.FilterMultiChanRMS MakeMultiChanRMSFilter(double windowLength, WelrilixTaskSettings.TimeUnit unit, int sampleRate, bool useSlewRateLimiting)
 		{
-			EW4App.FilterMultiChanRMS f = new EW4App.FilterMultiChanRMS();
-			f.WindowPoints = Points(windowLength, unit, sampleRate);
-			f.SlewRateLimiting = useSlewRateLimiting;
-			f.InstanceName = "RMS";
-			return f;
+			return MakeRms(new EW4App.FilterMultiChanRMS(), windowLength, unit, sampleRate, useSlewRateLimiting);
 		}
 
 		/// <summary>

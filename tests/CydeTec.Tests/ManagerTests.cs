@@ -192,6 +192,26 @@ namespace CydeTec.Tests
 		}
 
 		[Fact]
+		public void QuickRunLetsThePeopleBeChosenAndStartsTheRun()
+		{
+			CydeTecMain test = Start();
+			DB.Get().UserCollection.Add(new DBUserItem { FirstName = "Second", LastName = "Subject", IsSubject = true });
+			Click(test, "toolStripNewButton");
+			Select(test, "New Test Configuration 1");
+			Answer<DialogGetTestRunName>(d =>
+			{
+				UserSelectorControl subject = Field<UserSelectorControl>(d, "mSubject");
+				Assert.True(subject.Enabled);
+				subject.SelectedUser = DB.Get().UserCollection.First(u => u.FirstName == "Second");
+				d.DialogResult = DialogResult.OK;
+			});
+			Click(test, "toolStripQuickRunButton");
+			Assert.Same(test.ConfigPane.TestRunPane, test.ConfigPane.CurrentPane);
+			Assert.Equal("Second Subject", test.TCD.Subject.ToString());
+			Assert.False(test.ConfigPane.ConfigEditor.IsQuickRun);
+		}
+
+		[Fact]
 		public void EmblemIsKeptWithTheConfiguration()
 		{
 			CydeTecMain test = Start();

@@ -61,6 +61,21 @@ namespace CydeTec.Tests
 		}
 
 		[Fact]
+		public void AStartTriggerStartsTheTaskWhenItIsShown()
+		{
+			Signal(1, t => 0.2);
+			CydeTecMain test = Configure("EMG Sensor:A");
+			WelrilixTaskSettings offset = AddTask(test, "Offset Compensation");
+			offset.StartAcqImmediately = false;
+			offset.StartTriggerProvider = "Dev1/ai start trigger";
+			StartRun(test);
+			WelrilixTaskRunner runner = RunSelected(test);
+			Assert.True(DFController.Get().DataFlowing);
+			Assert.False(Field<Button>(runner, "buttonStart").Enabled);
+			DFController.Get().StopDF();
+		}
+
+		[Fact]
 		public void RunScreenMarksDoneTasksAndSelectsTheNext()
 		{
 			CydeTecMain test = Configure("Force Sensor:Grip");
