@@ -24,10 +24,13 @@ namespace Base
 			EW4App.MainForm.Get().ShowStatus(severity, message);
 		}
 
-		/// <summary>Marks a control whose input was refused.</summary>
+		/// <summary>Flashes a control whose input was refused.</summary>
 		public static void FlashControl(Control c)
 		{
 			c.BackColor = Color.MistyRose;
+			Timer t = new Timer { Interval = 600 };
+			t.Tick += delegate { t.Dispose(); c.ResetBackColor(); };
+			t.Start();
 		}
 	}
 

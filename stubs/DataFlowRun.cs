@@ -151,7 +151,6 @@ namespace DF
 		public DFStorageManager DFStorageManagerBlock { get; private set; } = new DFStorageManager();
 		public List<ChannelDataPath> CDPList { get; } = new List<ChannelDataPath>();
 		public bool DataFlowing { get; private set; }
-		public bool ChartPlotterMode { get; private set; }
 		/// <summary>Raised when the first samples of a run have arrived.</summary>
 		public event EventHandler FirstSampleAcquired;
 
@@ -256,8 +255,9 @@ namespace DF
 			if (mPaused) mClock.Stop(); else mClock.Start();
 		}
 
-		public void EnterChartPlotterMode() { ChartPlotterMode = true; }
-		public void LeaveChartPlotterMode() { ChartPlotterMode = false; }
+		/// <summary>The host's full-window plotting mode; the plots here are the runner's own.</summary>
+		public void EnterChartPlotterMode() { }
+		public void LeaveChartPlotterMode() { }
 
 		static float[][] LoadPlayback()
 		{

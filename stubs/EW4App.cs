@@ -33,7 +33,6 @@ namespace EW4App
 		}
 
 		public CommandStack CommandStack { get; } = new CommandStack();
-		public string StatusText { get { return mStatus.Text; } }
 
 		internal void ShowStatus(EMessageSeverity severity, string message)
 		{
@@ -50,10 +49,8 @@ namespace EW4App
 	/// <summary>Runs commands on a worker thread.</summary>
 	public class CommandStack
 	{
-		public List<AppCommand> Done { get; } = new List<AppCommand>();
 		public void BackgroundPushAndDo(AppCommand cmd)
 		{
-			Done.Add(cmd);
 			ThreadPool.QueueUserWorkItem(delegate
 			{
 				try { cmd.Do(); }
@@ -68,26 +65,21 @@ namespace EW4App
 		public DBExportCmd(string name, string folder) { TargetFilePath = Path.Combine(folder, name + ".txt"); }
 		public Dictionary<string, DBTestRun> TestRuns { get; } = new Dictionary<string, DBTestRun>();
 		public string TargetFilePath { get; }
-		public ManualResetEvent Finished { get; } = new ManualResetEvent(false);
 
 		public override void Do()
 		{
-			try
-			{
-				using (StreamWriter w = new StreamWriter(TargetFilePath))
-					foreach (DBTestRun run in TestRuns.Values)
-					{
-						Write(w, "Test run", run);
-						foreach (DBTestRun rep in DB.Get().TestRunCollection)
-							if (rep.ParentRun == run.Key)
-							{
-								Write(w, "Repetition", rep);
-								string data = DFController.Get().ThisRunSampleDataPath == null ? null : Path.Combine(DFController.Get().ThisRunSampleDataPath, "rep" + rep.Key + ".csv");
-								if (data != null && File.Exists(data)) w.Write(File.ReadAllText(data));
-							}
-					}
-			}
-			finally { Finished.Set(); }
+			using (StreamWriter w = new StreamWriter(TargetFilePath))
+				foreach (DBTestRun run in TestRuns.Values)
+				{
+					Write(w, "Test run", run);
+					foreach (DBTestRun rep in DB.Get().TestRunCollection)
+						if (rep.ParentRun == run.Key)
+						{
+							Write(w, "Repetition", rep);
+							string data = DFController.Get().ThisRunSampleDataPath == null ? null : Path.Combine(DFController.Get().ThisRunSampleDataPath, "rep" + rep.Key + ".csv");
+							if (data != null && File.Exists(data)) w.Write(File.ReadAllText(data));
+						}
+				}
 		}
 
 		static void Write(StreamWriter w, string kind, DBTestRun r)

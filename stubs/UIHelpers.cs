@@ -334,8 +334,6 @@ namespace UIHelpers
 
 		public bool DirtyFlag { get; set; }
 		public bool ReadOnly { get { return mFirst.ReadOnly; } set { mFirst.ReadOnly = mLast.ReadOnly = value; mSubject.Enabled = mOperator.Enabled = !value; } }
-		public string FirstName { get { return mFirst.Text; } set { mFirst.Text = value; } }
-		public string LastName { get { return mLast.Text; } set { mLast.Text = value; } }
 
 		public DBUserItem UserItem
 		{
@@ -544,7 +542,6 @@ namespace UIHelpers
 		public bool PlayBeep { get; set; }
 		public Color IndicatorColor { get { return BackColor; } set { BackColor = value; } }
 		public event EventHandler CountdownDone;
-		public bool Running { get { return mTimer.Enabled; } }
 
 		public void StartTimer(int seconds)
 		{

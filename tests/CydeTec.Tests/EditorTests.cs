@@ -102,7 +102,7 @@ namespace CydeTec.Tests
 			EditOneUserCtrl edit = Field<EditOneUserCtrl>(pane, "editOneSubjectCtrl");
 			Button update = Field<Button>(pane, "buttonUpdateSubject");
 			Assert.False(update.Enabled);
-			edit.FirstName = "Ada";
+			Field<TextBox>(edit, "mFirst").Text = "Ada";
 			Assert.True(update.Enabled);
 			update.PerformClick();
 			Assert.False(update.Enabled);
@@ -139,7 +139,7 @@ namespace CydeTec.Tests
 			table.Items[2].SubItems[2].Text = "abc";
 			Call(pane, "listViewChannelAlloc_EditComplete", table.Items[2].SubItems[2], EventArgs.Empty);
 			Assert.Equal(1000.0, ch.ExternalGain);
-			Assert.Equal("Gain for " + ch.FullDisplayName + " must be a floating point number", MainForm.Get().StatusText);
+			Assert.Equal("Gain for " + ch.FullDisplayName + " must be a floating point number", StatusText());
 			ch.ExternalGain = 1;
 		}
 
@@ -163,7 +163,7 @@ namespace CydeTec.Tests
 			((EXBoolListViewSubItem)table.Items[5].SubItems[3]).BoolValue = true;
 			Call(pane, "listViewChannelAlloc_BoolToggleComplete", table, EventArgs.Empty);
 			Assert.False(chans[5].AcCouple);
-			Assert.Equal("Option cannot be selected for unallocated channel " + chans[5].FullDisplayName, MainForm.Get().StatusText);
+			Assert.Equal("Option cannot be selected for unallocated channel " + chans[5].FullDisplayName, StatusText());
 
 			Call(pane, "aCCouplingOffToolStripMenuItem_Click", pane, EventArgs.Empty);
 			Assert.False(chans[0].AcCouple);
@@ -200,7 +200,7 @@ namespace CydeTec.Tests
 
 			Field<ComboBox>(pane, "comboBoxFirstChannel").SelectedItem = "Dev1/ai/1";
 			Call(test.ConfigPane.ConfigEditor, "reassignChannelsToolStripMenuItem_Click", test, EventArgs.Empty);
-			Assert.EndsWith("is used by Triceps", MainForm.Get().StatusText);
+			Assert.EndsWith("is used by Triceps", StatusText());
 			pane = (SensorDetailsPane)Pane(test);
 			Field<ComboBox>(pane, "comboBoxFirstChannel").SelectedItem = "Dev1/ai/7";
 			Call(test.ConfigPane.ConfigEditor, "reassignChannelsToolStripMenuItem_Click", test, EventArgs.Empty);

@@ -59,6 +59,12 @@ namespace CydeTec.Tests
 			return test;
 		}
 
+		/// <summary>The message the main window's status bar shows.</summary>
+		public static string StatusText()
+		{
+			return MainForm.Get().Controls.OfType<StatusStrip>().First().Items[0].Text;
+		}
+
 		public static void Pump(double seconds)
 		{
 			Stopwatch sw = Stopwatch.StartNew();

@@ -74,7 +74,7 @@ namespace CydeTec.Tests
 			TestDefinitionBase calibration = new TestDefinitionBase { TestReturnStatus = TestDefinitionBase.ETestReturnStatus.ReEnter, TestResultDetails = key };
 			test.ReInitTestOnReturn(calibration, "done");
 			Assert.Equal("Cal", test.TCD.Name);
-			Assert.Equal("The Sensor calibration test returned status: done", MainForm.Get().StatusText);
+			Assert.Equal("The Sensor calibration test returned status: done", StatusText());
 		}
 
 		[Fact]

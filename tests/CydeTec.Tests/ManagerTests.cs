@@ -149,7 +149,7 @@ namespace CydeTec.Tests
 			Select(test, "Cal");
 			index = List(test).SelectedIndices[0];
 			Call(test.ConfigPane.ConfigManager, "listViewConfigs_AfterLabelEdit", List(test), new LabelEditEventArgs(index, "New Test Configuration 2"));
-			Assert.Equal("Please choose a unique name for your configuration", MainForm.Get().StatusText);
+			Assert.Equal("Please choose a unique name for your configuration", StatusText());
 			Assert.Equal(new[] { "Cal", "New Test Configuration 2" }, Listed(test).OrderBy(s => s));
 		}
 
