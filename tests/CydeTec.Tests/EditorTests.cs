@@ -122,6 +122,12 @@ namespace CydeTec.Tests
 			Assert.Equal(16, table.Items.Count);
 			Assert.Equal("Biceps", table.Items[0].SubItems[1].Text);
 			Assert.Equal("", table.Items[1].SubItems[1].Text);
+
+			// the test panel is a Windows program, not on this machine: its button finds nothing to start
+			NITestPanelPane panel = Field<NITestPanelPane>(Pane(test), "niTestPanelPane1");
+			Button diagnostics = panel.Controls.OfType<Button>().Single();
+			diagnostics.PerformClick();
+			Assert.Same(diagnostics, panel.Controls.OfType<Button>().Single());
 		}
 
 		[Fact]
