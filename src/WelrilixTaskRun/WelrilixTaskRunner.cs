@@ -37,6 +37,7 @@ namespace CydeTec.WelrilixTaskRun
 		private List<WelrilixPromptInfo> mPrompts = new List<WelrilixPromptInfo>();
 		private int mNextPrompt;
 		private int mRepsDone;
+		private int mCountdownLeft;
 		private bool mHooked;
 
 		/// <summary>
@@ -134,16 +135,9 @@ namespace CydeTec.WelrilixTaskRun
 			buttonStart.Enabled = true;
 			buttonStop.Enabled = false;
 			bool moreReps = mRepsDone < mSettings.NumReps;
-			if (!moreReps && !mSettings.ContinueToNextTaskAuto) return;
-			int waitMs = 100;
-			if (mSettings.CountdownAfterStop && mSettings.CountdownAfterStopTime.TotalSeconds >= 1)
-			{
-				waitMs = (int)mSettings.CountdownAfterStopTime.TotalMilliseconds;
-				countdownLabelOperator.StartTimer((int)mSettings.CountdownAfterStopTime.TotalSeconds);
-				countdownLabelSubject.StartTimer((int)mSettings.CountdownAfterStopTime.TotalSeconds);
-			}
-			mNextStepTimer.Interval = waitMs;
-			mNextStepTimer.Start();
+			int countdown = mSettings.CountdownAfterStop ? (int)mSettings.CountdownAfterStopTime.TotalSeconds : 0;
+			if (moreReps || mSettings.ContinueToNextTaskAuto || countdown > 0)
+				CountDownToNextStep(countdown);
 		}
 
 		/// <summary>
@@ -152,9 +146,8 @@ namespace CydeTec.WelrilixTaskRun
 		/// </summary>
 		public virtual void UserChoseTaskDone()
 		{
-			mNextStepTimer.Stop();
-			if (DF.DFController.Get().DataFlowing) mMainTest.CancelDF();
 			UnhookFromCommandsAndPipeline();
+			if (DF.DFController.Get().DataFlowing) mMainTest.CancelDF();
 			DF.DFController.Get().ClearPipeline();
 			mMainTest.ConfigPane.TestRunPane.PopulateUI();
 			mMainTest.SlideLastPane();
@@ -176,14 +169,7 @@ namespace CydeTec.WelrilixTaskRun
 			}
 			else if (mSettings.StartAcqImmediately)
 			{
-				if (mSettings.StartDelaySec >= 1)
-				{
-					countdownLabelOperator.Visible = countdownLabelSubject.Visible = true;
-					countdownLabelOperator.StartTimer((int)mSettings.StartDelaySec);
-					countdownLabelSubject.StartTimer((int)mSettings.StartDelaySec);
-				}
-				mNextStepTimer.Interval = Math.Max(1, (int)(mSettings.StartDelaySec * 1000));
-				mNextStepTimer.Start();
+				CountDownToNextStep((int)mSettings.StartDelaySec);
 			}
 		}
 
@@ -207,6 +193,8 @@ namespace CydeTec.WelrilixTaskRun
 
 		private void StartAcquiring()
 		{
+			mNextStepTimer.Stop();
+			if (DF.DFController.Get().DataFlowing) return;
 			mMainTest.StartRepRun();
 			if (DF.DFController.Get().DataFlowing)
 			{
@@ -225,8 +213,25 @@ namespace CydeTec.WelrilixTaskRun
 			PostStopDF();
 		}
 
+		/// <summary>
+		/// Counts the seconds down on the subject's display, then takes the next step: the first
+		/// or next repetition, or the next task.
+		/// </summary>
+		private void CountDownToNextStep(int seconds)
+		{
+			mCountdownLeft = seconds;
+			if (seconds > 0) labelSubjectText.Text = seconds.ToString();
+			mNextStepTimer.Interval = seconds > 0 ? 1000 : 100;
+			mNextStepTimer.Start();
+		}
+
 		private void NextStep(object sender, EventArgs e)
 		{
+			if (--mCountdownLeft > 0)
+			{
+				labelSubjectText.Text = mCountdownLeft.ToString();
+				return;
+			}
 			mNextStepTimer.Stop();
 			if (mRepsDone == 0 || mRepsDone < mSettings.NumReps)
 				StartAcquiring();
