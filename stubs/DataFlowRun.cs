@@ -239,7 +239,7 @@ namespace DF
 			mTimer.Stop();
 			mClock.Stop();
 			DataFlowing = false;
-			if (store && !string.IsNullOrEmpty(ThisRunSampleDataPath) && CurrentTest != null)
+			if (store && !string.IsNullOrEmpty(ThisRunSampleDataPath) && CurrentTest != null && !CurrentTest.IsPreviewRun)
 			{
 				Directory.CreateDirectory(ThisRunSampleDataPath);
 				DFStorageManagerBlock.WriteTo(Path.Combine(ThisRunSampleDataPath, "rep" + CurrentTest.RepRun.Key + ".csv"));
