@@ -202,9 +202,10 @@ namespace DF
 				}
 		}
 
+		/// <summary>The synthesizer of a path, from its channel as PrepForRun found it.</summary>
 		static SynthesizedDataSourceSS SynthSS(ChannelDataPath cdp)
 		{
-			InputBlockChannel c = cdp.Description.IChan;
+			InputBlockChannel c = cdp.StorageChannel.OriginChannel;
 			return c == null ? null : c.Subsystem as SynthesizedDataSourceSS;
 		}
 
@@ -302,10 +303,13 @@ namespace DF
 					double v;
 					SensorSynthesizedWaveform synth = cdp.Sensor as SensorSynthesizedWaveform;
 					if (synth != null)
-						v = synth.SWD == null || total <= 0 ? 0 : synth.SWD.ValueAt(mSamples / total) * (SynthSS(cdp) == null ? 1 : SynthSS(cdp).Vmax);
+					{
+						SynthesizedDataSourceSS ss = SynthSS(cdp);
+						v = synth.SWD == null || total <= 0 ? 0 : synth.SWD.ValueAt(mSamples / total) * (ss == null ? 1 : ss.Vmax);
+					}
 					else
 					{
-						InputBlockChannel c = cdp.Description.IChan;
+						InputBlockChannel c = cdp.StorageChannel.OriginChannel;
 						v = Source(c, mSamples) / c.ExternalGain + c.ExternalOffset;
 					}
 					cdp.StorageChannel.Data.Add((float)v);
