@@ -18,11 +18,7 @@ namespace CydeTec.Tests
 	/// <summary>The run screen's jobs (R1-R9) and the task settings that the runner base carries out.</summary>
 	public class RunScreenTests : IDisposable
 	{
-		public void Dispose()
-		{
-			Environment.SetEnvironmentVariable("CYDETEC_SIGNAL", null);
-			if (DFController.Get().DataFlowing) DFController.Get().CancelDF();
-		}
+		public void Dispose() { EndSignal(); }
 
 		static CydeTecRun RunScreen(CydeTecMain test) { return test.ConfigPane.TestRunPane; }
 		static ProtocolSequenceView Sequence(CydeTecMain test) { return Field<ProtocolSequenceView>(RunScreen(test), "protocolSequenceView"); }
