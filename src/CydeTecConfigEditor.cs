@@ -30,9 +30,15 @@ namespace CydeTec
     {
       // Panes may have been destroyed after the last Next, so they are rebuilt before PopulateUI
       // dereferences them.
+      bool panesRebuilt = protocolDetailsPane == null;
       ConstructRightSidePanes();
 
       PopulateUI((DF.SensorBase)null);
+
+      // Re-selecting the same node raises no AfterSelect, so the rebuilt pane of the selected
+      // node is put on the right side here.
+      if (panesRebuilt && treeView1.SelectedNode != null)
+        treeView1_AfterSelect(treeView1, new TreeViewEventArgs(treeView1.SelectedNode));
     }
 
     #region CydeTecConfigEditor

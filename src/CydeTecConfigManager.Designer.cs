@@ -136,7 +136,7 @@ namespace CydeTec
             this.columnHeader2,
             this.columnHeader3});
             this.listViewConfigs.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.listViewConfigs.LabelEdit = true;
+            this.listViewConfigs.LabelEdit = false;
             this.listViewConfigs.LargeImageList = this.imageList1;
             this.listViewConfigs.Location = new System.Drawing.Point(315, 25);
             this.listViewConfigs.MultiSelect = false;

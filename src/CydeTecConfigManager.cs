@@ -45,6 +45,8 @@ namespace CydeTec
             // The cue banner needs a window handle, so it is set only once the text box's handle
             // exists.
             toolStripFilterText.Control.HandleCreated += Control_HandleCreated;
+            // Mono lays the hosted text box out 0 px wide unless it is held at its designed width.
+            toolStripFilterText.Control.MinimumSize = new System.Drawing.Size(175, 0);
         }
 
         private void Control_HandleCreated(object sender, EventArgs e)
@@ -400,6 +402,7 @@ namespace CydeTec
             {
                 Sysout.Get().DisplayUserMessage(EMessageSeverity.eError, "There was a problem loading the configuration: " + ex.Message);
                 e.CancelEdit = true;
+                listViewConfigs.LabelEdit = false;
             }
         }
 
@@ -409,6 +412,7 @@ namespace CydeTec
         /// </summary>
         private void listViewConfigs_AfterLabelEdit(object sender, LabelEditEventArgs e)
         {
+            listViewConfigs.LabelEdit = false;
             string original = listViewConfigs.Items[e.Item].Text;
             string newName = (string)e.Label;
 
@@ -592,6 +596,9 @@ namespace CydeTec
             // Editing starts only with a single selection. Because MultiSelect is off, this means
             // exactly one item is selected.
             if (listViewConfigs.SelectedItems.Count != 1) return;
+            // Label editing is on only for the rename that this command starts, so a click on an
+            // item never starts an edit of its own.
+            listViewConfigs.LabelEdit = true;
             listViewConfigs.SelectedItems[0].BeginEdit();
         }
 

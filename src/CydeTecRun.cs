@@ -139,6 +139,11 @@ namespace CydeTec
                 // the same value back and commits the run.
                 textBoxNotes.Text = this.mMainTest.TestRun.Props["notes"];
             }
+            else
+            {
+                // A run without notes shows none, not those of the run shown before.
+                textBoxNotes.Text = "";
+            }
 
             // This screen always clears ReadyToGo, whatever state the tasks are in.
             mMainTest.ReadyToGo = false; //one way or the other; we're not ready to go right now.

@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Globalization;
 using System.IO;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
 using Base;
@@ -55,8 +56,16 @@ namespace DF
 			{
 				if (d.ShowDialog(Sysout.MF) != DialogResult.OK) return;
 				TestConfigurationDescriptor tcd;
-				using (FileStream fs = File.OpenRead(d.FileName))
-					tcd = (TestConfigurationDescriptor)new BinaryFormatter().Deserialize(fs);
+				try
+				{
+					using (FileStream fs = File.OpenRead(d.FileName))
+						tcd = (TestConfigurationDescriptor)new BinaryFormatter().Deserialize(fs);
+				}
+				catch (Exception ex) when (ex is SerializationException || ex is InvalidCastException)
+				{
+					MessageBox.Show(Sysout.MF, d.FileName + " is not an exported test configuration.", "Import", MessageBoxButtons.OK, MessageBoxIcon.Error);
+					return;
+				}
 				string name = tcd.Name;
 				for (int i = 2; test.TestDescription.GetConfigsOwned(tcd.Name).Count > 0; i++)
 					tcd.Name = name + " (" + i + ")";

@@ -3,7 +3,6 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using System.Drawing.Printing;
 using System.Windows.Forms;
 using Base;
 using DF;
@@ -486,44 +485,51 @@ namespace UIHelpers
 		public List<PrintableSectionItem> SectionItems { get; } = new List<PrintableSectionItem>();
 	}
 
-	/// <summary>Prints a header and sections of name/value items, through a print preview.</summary>
+	/// <summary>Shows a header and sections of name/value items on pages in a preview window; no printer is needed.</summary>
 	public class PrintUtility
 	{
+		static readonly Size PageSize = new Size(850, 1100);
+		const int PageMargin = 50;
+
 		public PrintableHeader Header { get; set; }
 		public List<PrintableSection> Sections { get; } = new List<PrintableSection>();
 
-		/// <summary>Lays the document out on one page; gives back the text lines drawn.</summary>
-		public List<string> Render(Graphics g, Rectangle bounds, Font font)
-		{
-			List<string> lines = new List<string>();
-			float y = bounds.Top;
-			Action<string, Font, Image, float> line = (s, f, img, x) =>
-			{
-				if (img != null) g.DrawImage(img, x, y, 16, 16);
-				g.DrawString(s, f, Brushes.Black, x + (img == null ? 0 : 20), y);
-				lines.Add(s);
-				y += Math.Max(f.GetHeight(g), 16) + 2;
-			};
-			using (Font big = new Font(font.FontFamily, font.Size * 1.5f, FontStyle.Bold))
-			using (Font bold = new Font(font, FontStyle.Bold))
-			{
-				if (Header != null) line(Header.Title, big, null, bounds.Left);
-				foreach (PrintableSection s in Sections)
-				{
-					line(s.Title, bold, s.Icon, bounds.Left);
-					foreach (PrintableSectionItem i in s.SectionItems) line(i.Name + ": " + i.Value, font, i.Image, bounds.Left + 20);
-				}
-			}
-			return lines;
-		}
-
 		public void Print()
 		{
-			using (PrintDocument doc = new PrintDocument())
-			using (PrintPreviewDialog d = new PrintPreviewDialog { Document = doc })
+			using (Form preview = new Form { Text = "Print Preview", Size = new Size(920, 800), StartPosition = FormStartPosition.CenterParent })
+			using (Font big = new Font(SystemFonts.DefaultFont.FontFamily, SystemFonts.DefaultFont.Size * 1.5f, FontStyle.Bold))
+			using (Font bold = new Font(SystemFonts.DefaultFont, FontStyle.Bold))
 			{
-				doc.PrintPage += (s, e) => Render(e.Graphics, e.MarginBounds, SystemFonts.DefaultFont);
-				d.ShowDialog(Sysout.MF);
+				FlowLayoutPanel pages = new FlowLayoutPanel { Dock = DockStyle.Fill, AutoScroll = true, FlowDirection = FlowDirection.TopDown, WrapContents = false, BackColor = Color.Gray };
+				preview.Controls.Add(pages);
+				Button close = new Button { Text = "Close", Dock = DockStyle.Bottom, DialogResult = DialogResult.Cancel };
+				preview.Controls.Add(close);
+				preview.CancelButton = close;
+				Panel page = null;
+				int y = 0;
+				// Each item moves down by its own height, so an item of several lines pushes the next one down.
+				Action<string, Font, Image, int> line = (text, font, image, x) =>
+				{
+					Label label = new Label { Text = text, Font = font, AutoSize = true, Left = x + (image == null ? 0 : 20) };
+					int height = Math.Max(label.GetPreferredSize(Size.Empty).Height, image == null ? 0 : 16) + 2;
+					if (page == null || y + height > PageSize.Height - PageMargin)
+					{
+						page = new Panel { Size = PageSize, BackColor = Color.White, Margin = new Padding(10) };
+						pages.Controls.Add(page);
+						y = PageMargin;
+					}
+					label.Top = y;
+					page.Controls.Add(label);
+					if (image != null) page.Controls.Add(new PictureBox { Image = image, SizeMode = PictureBoxSizeMode.Zoom, Bounds = new Rectangle(x, y, 16, 16) });
+					y += height;
+				};
+				if (Header != null) line(Header.Title, big, null, PageMargin);
+				foreach (PrintableSection s in Sections)
+				{
+					line(s.Title, bold, s.Icon, PageMargin);
+					foreach (PrintableSectionItem i in s.SectionItems) line(i.Name + ": " + i.Value, SystemFonts.DefaultFont, i.Image, PageMargin + 20);
+				}
+				preview.ShowDialog(Sysout.MF);
 			}
 		}
 	}

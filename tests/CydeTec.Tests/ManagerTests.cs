@@ -226,26 +226,26 @@ namespace CydeTec.Tests
 		}
 
 		[Fact]
-		public void PrintShowsTheReportInAPreview()
+		public void PrintShowsTheReportInAPreviewWithEachItemBelowTheLast()
 		{
-			CydeTecMain test = Start();
-			Click(test, "toolStripNewButton");
+			CydeTecMain test = EditorTests.OpenEditor();
+			EditorTests.AddSensor(test, "EMG Sensor", "Biceps");
+			Field<Button>(test.ConfigPane.ConfigEditor, "buttonBack").PerformClick();
 			Select(test, "New Test Configuration 1");
-			List<string> lines = null;
-			Answer<PrintPreviewDialog>(d =>
+			List<Label> lines = null;
+			Answer<Form>(f =>
 			{
-				using (Bitmap b = new Bitmap(800, 1000))
-				using (Graphics g = Graphics.FromImage(b))
-				{
-					PrintUtility pu = (PrintUtility)((Delegate)Field<object>(d.Document, "PrintPage")).Target;
-					lines = pu.Render(g, new Rectangle(0, 0, 800, 1000), SystemFonts.DefaultFont);
-				}
-				d.Close();
-			});
+				lines = f.Controls[0].Controls[0].Controls.OfType<Label>().ToList();
+				f.Close();
+			}, f => f.Text == "Print Preview");
 			Click(test, "printConfigurationToolStripMenuItem");
-			Assert.Equal("Test Configuration Report", lines[0]);
-			Assert.Contains("Name: New Test Configuration 1", lines);
-			Assert.Contains("Subject: Default Subject", lines);
+			Assert.Equal("Test Configuration Report", lines[0].Text);
+			Assert.Contains("Name: New Test Configuration 1", lines.Select(l => l.Text));
+			Assert.Contains("Subject: Default Subject", lines.Select(l => l.Text));
+			int sensor = lines.FindIndex(l => l.Text.StartsWith("Biceps: Type: "));
+			Assert.Equal(3, lines[sensor].Text.Split('\n').Length);
+			Assert.Equal("Workflow", lines[sensor + 1].Text);
+			for (int i = 1; i < lines.Count; i++) Assert.True(lines[i].Top >= lines[i - 1].Bottom, lines[i].Text);
 		}
 
 		[Fact]
@@ -261,6 +261,20 @@ namespace CydeTec.Tests
 			AnswerFileDialog(file);
 			Click(test, "toolStripImportButton");
 			Assert.Equal(new[] { "New Test Configuration 1", "New Test Configuration 1 (2)" }, Listed(test).OrderBy(s => s));
+		}
+
+		[Fact]
+		public void ImportOfAFileThatIsNoConfigurationIsRefused()
+		{
+			CydeTecMain test = Start();
+			string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".txt");
+			File.WriteAllText(file, "not a configuration");
+			string said = null;
+			AnswerFileDialog(file);
+			AnswerMessageBox(DialogResult.OK, t => said = t);
+			Click(test, "toolStripImportButton");
+			Assert.EndsWith("is not an exported test configuration.", said);
+			Assert.Empty(Listed(test));
 		}
 	}
 }

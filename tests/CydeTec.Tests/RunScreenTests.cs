@@ -158,11 +158,12 @@ namespace CydeTec.Tests
 		}
 
 		[Fact]
-		public void NextSubjectAsksWhenTasksAreLeftAndStartsANewRun()
+		public void NextSubjectAsksWhenTasksAreLeftAndStartsANewRunWithoutTheOldNotes()
 		{
 			CydeTecMain test = Configure();
 			AddTask(test, "Offset Compensation");
 			StartRun(test);
+			Field<TextBox>(RunScreen(test), "textBoxNotes").Text = "electrode moved";
 			string asked = null;
 			AnswerMessageBox(DialogResult.Yes, t => asked = t);
 			Answer<DialogGetTestRunName>(d => { d.TestRunName = "run 2"; d.DialogResult = DialogResult.OK; });
@@ -172,16 +173,20 @@ namespace CydeTec.Tests
 			Assert.Equal("run 2", test.TestRun.Name);
 			Assert.Same(test.ConfigPane.TestRunPane, test.ConfigPane.CurrentPane);
 			Assert.Equal(3, test.TestRunNum);
+			Assert.Equal("", Field<TextBox>(RunScreen(test), "textBoxNotes").Text);
+			Assert.NotEqual("electrode moved", test.TestRun.Props.ContainsKey("notes") ? test.TestRun.Props["notes"] : "");
 		}
 
 		[Fact]
-		public void ReturnGoesBackToTheEditor()
+		public void ReturnGoesBackToTheEditorShowingTheSelectedNodesPane()
 		{
 			CydeTecMain test = Configure();
 			AddTask(test, "Offset Compensation");
 			StartRun(test);
 			Call(RunScreen(test), "descriptiveButtonReturnToConfigEditor_Click", RunScreen(test), EventArgs.Empty);
 			Assert.Same(test.ConfigPane.ConfigEditor, test.ConfigPane.CurrentPane);
+			Assert.False(Pane(test).IsDisposed);
+			Assert.IsType<ProtocolDetailsPane>(Pane(test));
 		}
 
 		[Fact]
