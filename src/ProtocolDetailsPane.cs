@@ -252,6 +252,7 @@ namespace CydeTec
         }
 
         WelrilixTaskSettings mDraggingItem = null;
+        bool mDropPending = false;
         Point mStartDrag = new Point();
         Cursor mGiveFeedbackCursor = null;
         private void protocolTasks_mouseDrag(object sender, MouseEventArgs e)
@@ -318,12 +319,15 @@ namespace CydeTec
 
                             // DoDragDrop blocks until the drop ends. The empty string payload is
                             // only a marker; the drop handler takes the task from mDraggingItem.
-                            protocolTasks.DoDragDrop("", DragDropEffects.Move);
+                            // Under Mono the drop arrives after the mouse moves that follow the
+                            // release, even after DoDragDrop returns, so the clone is kept for it.
+                            mDropPending = true;
+                            mDropPending = protocolTasks.DoDragDrop("", DragDropEffects.Move) != DragDropEffects.None && mDraggingItem != null;
                         }
                     }
                 }
             }
-            else
+            else if (!mDropPending)
             {
                 // Don't need to remove previous data unless the user chose to drag and then unclick this way.
                 mDraggingItem = null;
@@ -369,6 +373,7 @@ namespace CydeTec
             // Cleared before the switch so that an early return for an unknown type does not leave
             // a clone for the next drop.
             mDraggingItem = null;
+            mDropPending = false;
 
             if (newTask == null)
             {
