@@ -302,9 +302,13 @@ namespace DF
 			return Segments.Count == 0 ? 0 : (f < Segments[0].T1 ? Segments[0].V1 : Segments[Segments.Count - 1].V2);
 		}
 
-		void Rescale(double scale, double shift)
+		/// <summary>The fraction of the run that AddInitialDelay made flat.</summary>
+		double mLeadIn;
+
+		/// <summary>Moves the segments from index first on.</summary>
+		void Rescale(double scale, double shift, int first)
 		{
-			foreach (WaveformSegment s in Segments) { s.T1 = s.T1 * scale + shift; s.T2 = s.T2 * scale + shift; }
+			foreach (WaveformSegment s in Segments.GetRange(first, Segments.Count - first)) { s.T1 = s.T1 * scale + shift; s.T2 = s.T2 * scale + shift; }
 		}
 
 		/// <summary>Makes the first delaySec of a run of runTime seconds flat, the trajectory following in the rest.</summary>
@@ -312,17 +316,18 @@ namespace DF
 		{
 			if (delaySec <= 0 || runTime <= delaySec) return;
 			double d = (double)delaySec / runTime;
-			Rescale(1 - d, d);
+			Rescale(1 - d, d, 0);
 			float v = Segments.Count == 0 ? 0 : Segments[0].V1;
 			Segments.Insert(0, new WaveformSegment { V1 = v, V2 = v, T1 = 0, T2 = d });
+			mLeadIn = d;
 		}
 
-		/// <summary>Makes the last delaySec of a run of runTime seconds flat, the trajectory coming before.</summary>
+		/// <summary>Makes the last delaySec of a run of runTime seconds flat, the trajectory coming before; a lead-in keeps its length.</summary>
 		public void AddEndingDelay(int delaySec, int runTime)
 		{
 			if (delaySec <= 0 || runTime <= delaySec) return;
-			double d = (double)delaySec / runTime;
-			Rescale(1 - d, 0);
+			double d = (double)delaySec / runTime, scale = (1 - d - mLeadIn) / (1 - mLeadIn);
+			Rescale(scale, mLeadIn * (1 - scale), mLeadIn > 0 ? 1 : 0);
 			float v = Segments.Count == 0 ? 0 : Segments[Segments.Count - 1].V2;
 			Segments.Add(new WaveformSegment { V1 = v, V2 = v, T1 = 1 - d, T2 = 1 });
 		}

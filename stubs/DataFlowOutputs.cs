@@ -35,13 +35,28 @@ namespace DF
 		/// <summary>The time of the first sample on the axis.</summary>
 		public double FirstTime { get { return 0; } }
 		/// <summary>The first time shown.</summary>
-		internal double ViewStart;
-		public double Span { get; internal set; } = 5.0 * DFController.Get().SampleRate;
+		double mViewStart, mSpan = 5.0 * DFController.Get().SampleRate, mZoom;
+		/// <summary>The samples of the record that a stopped flow shows whole, until the next start (0: none).</summary>
+		internal double Record;
+		internal double ViewStart { get { return Record > 0 ? 0 : mViewStart; } set { mViewStart = value; } }
+		/// <summary>The samples shown: a set window, or after SetZoomFactor that share of the whole repetition.</summary>
+		public double Span
+		{
+			get
+			{
+				if (Record > 0) return Record;
+				if (mZoom <= 0) return mSpan;
+				DFController df = DFController.Get();
+				return Math.Max(1, (df.RepSamples > 0 ? df.RepSamples : df.CurrentDFTime.Samples) / mZoom);
+			}
+			internal set { mSpan = value; mZoom = 0; Record = 0; }
+		}
 		internal bool Fitted;
 
+		/// <summary>A factor of 1 shows the whole repetition: its RepDuration when set, else what has been acquired.</summary>
 		public void SetZoomFactor(double factor, bool keepPosition, SampleTime at, bool raiseEvents)
 		{
-			Span = 5.0 * DFController.Get().SampleRate / Math.Max(factor, 1e-6);
+			mZoom = Math.Max(factor, 1e-6);
 			Fitted = false;
 			if (!keepPosition) ViewStart = at.Samples;
 		}
@@ -115,7 +130,7 @@ namespace DF
 	public class POPlotCurve : PipelineOutputBase { }
 	public class POPlotCurveHWAcc : PipelineOutputBase { }
 	/// <summary>Plays the signal on the speakers in the host; silent here.</summary>
-	public class POAudioOutput : PipelineOutputBase { internal override void Draw(Graphics g, Rectangle r, TimeAxis ta) { } }
+	public class POAudioOutput : PipelineOutputBase { }
 
 	/// <summary>A bar as high as the latest sample, with an optional target bar.</summary>
 	public class POBarGraph : PipelineOutputBase
@@ -158,13 +173,15 @@ namespace DF
 			base.OnPaint(e);
 			DFController df = DFController.Get();
 			if (df.DataFlowing && !TimeAxis.Fitted) TimeAxis.ViewStart = Math.Max(0, df.CurrentDFTime.Samples - TimeAxis.Span);
-			int bands = Math.Max(1, Outputs.Count);
-			for (int i = 0; i < Outputs.Count; i++)
+			// the audio output draws nothing, so it takes no band
+			List<PipelineOutputBase> drawn = Outputs.FindAll(o => !(o is POAudioOutput));
+			int bands = Math.Max(1, drawn.Count);
+			for (int i = 0; i < drawn.Count; i++)
 			{
 				Rectangle r = new Rectangle(0, i * Height / bands, Width, Height / bands);
-				if (Outputs[i].DrawingParameters != null && Outputs[i].DrawingParameters.BackColor != Color.Empty)
-					using (SolidBrush b = new SolidBrush(Outputs[i].DrawingParameters.BackColor)) e.Graphics.FillRectangle(b, r);
-				Outputs[i].Draw(e.Graphics, r, TimeAxis);
+				if (drawn[i].DrawingParameters != null && drawn[i].DrawingParameters.BackColor != Color.Empty)
+					using (SolidBrush b = new SolidBrush(drawn[i].DrawingParameters.BackColor)) e.Graphics.FillRectangle(b, r);
+				drawn[i].Draw(e.Graphics, r, TimeAxis);
 			}
 			foreach (XMarker m in new[] { TimeAxis.LM, TimeAxis.RM })
 				if (m.Time.Samples > 0) e.Graphics.DrawLine(Pens.DarkGreen, X(m.Time.Samples), 0, X(m.Time.Samples), Height);

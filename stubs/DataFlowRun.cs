@@ -151,6 +151,10 @@ namespace DF
 		public DFStorageManager DFStorageManagerBlock { get; private set; } = new DFStorageManager();
 		public List<ChannelDataPath> CDPList { get; } = new List<ChannelDataPath>();
 		public bool DataFlowing { get; private set; }
+		/// <summary>The provider whose trigger starts a repetition: it arrives as soon as the acquisition is armed.</summary>
+		public string StartTrigger { get; set; }
+		/// <summary>The provider whose trigger stops a repetition: it arrives when the played-back signal file ends.</summary>
+		public string StopTrigger { get; set; }
 		/// <summary>Raised when the first samples of a run have arrived.</summary>
 		public event EventHandler FirstSampleAcquired;
 
@@ -160,6 +164,11 @@ namespace DF
 		}
 
 		public SampleTime CurrentDFTime { get { return new SampleTime(mSamples); } }
+		/// <summary>The samples of a repetition: its RepDuration (0: no limit).</summary>
+		internal long RepSamples
+		{
+			get { return CurrentTest != null && CurrentTest.TCD != null ? (long)(CurrentTest.TCD.RepDuration * SampleRate) : 0; }
+		}
 		public SampleTime LastAvailableTime { get { return new SampleTime(mSamples); } }
 
 		/// <summary>Drops the paths and outputs of the previous task.</summary>
@@ -190,13 +199,16 @@ namespace DF
 			foreach (PipelineOutputContainerBase poc in DFOutputManagerBlock.POCs)
 				foreach (PipelineOutputBase po in poc.Outputs)
 				{
-					double lo = -1, hi = 1;
-					if (po.Sources.Count > 0)
+					// the range that holds every source's curve
+					double lo = po.Sources.Count > 0 ? double.MaxValue : -1, hi = po.Sources.Count > 0 ? double.MinValue : 1;
+					foreach (ChannelDataPath cdp in po.Sources)
 					{
-						ChannelDataPath cdp = po.Sources[0];
-						if (cdp.Sensor is SensorSynthesizedWaveform) { lo = 0; hi = SynthSS(cdp).Vmax; }
-						foreach (DFFilterBase f in cdp.InputFilterStackBlock.FilterInstances) f.AdjustRange(ref lo, ref hi);
-						foreach (DFFilterBase f in cdp.OutputFilterStackBlock.FilterInstances) f.AdjustRange(ref lo, ref hi);
+						double l = -1, h = 1;
+						if (cdp.Sensor is SensorSynthesizedWaveform) { l = 0; h = SynthSS(cdp).Vmax; }
+						foreach (DFFilterBase f in cdp.InputFilterStackBlock.FilterInstances) f.AdjustRange(ref l, ref h);
+						foreach (DFFilterBase f in cdp.OutputFilterStackBlock.FilterInstances) f.AdjustRange(ref l, ref h);
+						lo = Math.Min(lo, l);
+						hi = Math.Max(hi, h);
 					}
 					po.BandYAxis.SetNewSampleValues(lo, hi, true);
 				}
@@ -224,6 +236,7 @@ namespace DF
 				foreach (DFFilterBase f in cdp.OutputFilterStackBlock.FilterInstances) cdp.RunFilters.Add(f.Fresh());
 			}
 			mSamples = 0;
+			foreach (PipelineOutputContainerBase poc in DFOutputManagerBlock.POCs) poc.TimeAxis.Record = 0;
 			mPaused = false;
 			DataFlowing = true;
 			mClock.Restart();
@@ -240,6 +253,8 @@ namespace DF
 			mTimer.Stop();
 			mClock.Stop();
 			DataFlowing = false;
+			// each plot shows the whole record
+			foreach (PipelineOutputContainerBase poc in DFOutputManagerBlock.POCs) { poc.TimeAxis.Record = mSamples; poc.Invalidate(); }
 			if (store && !string.IsNullOrEmpty(ThisRunSampleDataPath) && CurrentTest != null && !CurrentTest.IsPreviewRun)
 			{
 				Directory.CreateDirectory(ThisRunSampleDataPath);
@@ -294,9 +309,10 @@ namespace DF
 			if (!DataFlowing || mPaused) return;
 			bool first = mSamples == 0;
 			long target = (long)(mClock.Elapsed.TotalSeconds * SampleRate);
-			int duration = CurrentTest != null && CurrentTest.TCD != null ? CurrentTest.TCD.RepDuration : 0;
-			if (duration > 0) target = Math.Min(target, (long)(duration * SampleRate));
-			double total = duration > 0 ? duration * SampleRate : 0;
+			long total = RepSamples;
+			if (total > 0) target = Math.Min(target, total);
+			bool triggered = StopTrigger != null && mPlayback != null && target >= mPlayback.Length;
+			if (triggered) target = mPlayback.Length;
 			for (; mSamples < target; mSamples++)
 				foreach (ChannelDataPath cdp in CDPList)
 				{
@@ -305,7 +321,7 @@ namespace DF
 					if (synth != null)
 					{
 						SynthesizedDataSourceSS ss = SynthSS(cdp);
-						v = synth.SWD == null || total <= 0 ? 0 : synth.SWD.ValueAt(mSamples / total) * (ss == null ? 1 : ss.Vmax);
+						v = synth.SWD == null || total <= 0 ? 0 : synth.SWD.ValueAt((double)mSamples / total) * (ss == null ? 1 : ss.Vmax);
 					}
 					else
 					{
@@ -318,7 +334,8 @@ namespace DF
 				}
 			if (first && mSamples > 0 && FirstSampleAcquired != null) FirstSampleAcquired(this, EventArgs.Empty);
 			foreach (PipelineOutputContainerBase poc in DFOutputManagerBlock.POCs) poc.Invalidate();
-			if (duration > 0 && mSamples >= (long)(duration * SampleRate)) StopDF();
+			if (total > 0 && mSamples >= total) StopDF();
+			else if (triggered && CurrentTest != null) CurrentTest.StopDF();
 		}
 	}
 
@@ -369,7 +386,7 @@ namespace DF
 	/// <summary>A windowed-sinc FIR filter.</summary>
 	public class FilterNTap1 : DFFilterBase
 	{
-		public enum ENTapFilterType { LowPass, HighPass, kLowPass = LowPass, LOW_PASS = LowPass }
+		public enum ENTapFilterType { LowPass, kLowPass = LowPass, LOW_PASS = LowPass }
 		public enum EFilterWindowType { Boxcar, Hamming, Hanning, Blackman, BlackmanHarris, BOXCAR = Boxcar, kHanningWindow = Hanning, BLACKMAN = Blackman, bkmannharrisNohalfcos = BlackmanHarris }
 		public int NumTaps { get; set; } = 101;
 		public ENTapFilterType NTapFilterType { get; set; }
@@ -406,11 +423,6 @@ namespace DF
 				sum += mKernel[i];
 			}
 			for (int i = 0; i < n; i++) mKernel[i] /= sum;
-			if (NTapFilterType == ENTapFilterType.HighPass)
-			{
-				for (int i = 0; i < n; i++) mKernel[i] = -mKernel[i];
-				mKernel[(n - 1) / 2] += 1;
-			}
 			if (DumpFilterKernel) Console.Error.WriteLine(InstanceName + " kernel: " + string.Join(" ", mKernel));
 			mHistory = new double[n];
 			mPos = 0;

@@ -80,7 +80,6 @@ namespace Base
 		public DBTable<DBPipelineConfiguration> PipelineConfigurationCollection { get; } = new DBTable<DBPipelineConfiguration>();
 		public DBTable<DBUserItem> UserCollection { get; } = new DBTable<DBUserItem>();
 		public DBTable<DBSystemItem> SystemCollection { get; } = new DBTable<DBSystemItem>();
-		public DBTable<DBCalibrationItem> CalibrationCollection { get; } = new DBTable<DBCalibrationItem>();
 
 		/// <summary>The database of the file named by CYDETEC_DB, else of a file in the user's application data.</summary>
 		public static DB Get()

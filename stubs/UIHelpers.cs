@@ -11,9 +11,8 @@ namespace UIHelpers
 {
 	public class Breadcrumb
 	{
-		public Breadcrumb(string text, bool clickable) { Text = text; Clickable = clickable; }
+		public Breadcrumb(string text, bool clickable) { Text = text; }
 		public string Text { get; }
-		public bool Clickable { get; }
 	}
 
 	/// <summary>Shows the trail of screens the user came through.</summary>
@@ -553,8 +552,9 @@ namespace UIHelpers
 		{
 			mRemaining = seconds;
 			Text = seconds.ToString();
+			// a new start restarts the count; even a zero count ends on the next tick
+			mTimer.Stop();
 			mTimer.Start();
-			if (seconds <= 0) Tick();
 		}
 
 		public void StopTimer() { mTimer.Stop(); }

@@ -67,6 +67,19 @@ namespace CydeTec.WelrilixTaskRun
 			}
 		}
 
+		/// <summary>
+		/// Fits the operator area, no larger than its designed size, so that the buttons show.
+		/// </summary>
+		protected override void OnParentChanged(EventArgs e)
+		{
+			base.OnParentChanged(e);
+			Control parent = Parent;
+			if (parent == null) return;
+			EventHandler fit = delegate { Size = new Size(Math.Min(440, parent.ClientSize.Width), Math.Min(300, parent.ClientSize.Height)); };
+			parent.Resize += fit;
+			fit(this, EventArgs.Empty);
+		}
+
 		private void InitializeComponent()
 		{
 			labelStatus = new Label();

@@ -302,7 +302,7 @@ namespace CydeTec.WelrilixTaskRun
                 }
 
                 ((DF.POBarGraph)poBarBase).ShowDragBar = true;
-                ((DF.POBarGraph)poBarBase).DragBarValue = (float)Utilities.Utilities.RoundI((specificSettings.TargetContraction / 100.0d) * poBarBase.BandYAxis.LastSampleValue);
+                ((DF.POBarGraph)poBarBase).DragBarValue = (float)((specificSettings.TargetContraction / 100.0d) * poBarBase.BandYAxis.LastSampleValue);
             }
             #endregion
 

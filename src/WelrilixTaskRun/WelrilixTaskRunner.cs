@@ -163,7 +163,7 @@ namespace CydeTec.WelrilixTaskRun
 		{
 			if (mSettings.StartTriggerProvider != null)
 			{
-				// The device's start trigger arrives as soon as it is armed.
+				// Starting arms the acquisition; the device's start trigger then arrives.
 				labelOperatorPrompt.Text = "Started by " + mSettings.StartTriggerProvider;
 				StartAcquiring();
 			}
@@ -195,6 +195,8 @@ namespace CydeTec.WelrilixTaskRun
 		{
 			mNextStepTimer.Stop();
 			if (DF.DFController.Get().DataFlowing) return;
+			DF.DFController.Get().StartTrigger = mSettings.StartTriggerProvider;
+			DF.DFController.Get().StopTrigger = mSettings.StopTriggerProvider;
 			mMainTest.StartRepRun();
 			if (DF.DFController.Get().DataFlowing)
 			{
@@ -362,6 +364,22 @@ namespace CydeTec.WelrilixTaskRun
 
 		#endregion
 
+		/// <summary>
+		/// Keeps the control holding the label at least min high and high enough for the label's
+		/// wrapped text, plus what else it holds.
+		/// </summary>
+		private static void FitToText(Label label, Control holder, int others, int min)
+		{
+			EventHandler fit = delegate
+			{
+				Size text = TextRenderer.MeasureText(label.Text, label.Font, new Size(Math.Max(1, label.Width), int.MaxValue), TextFormatFlags.WordBreak);
+				holder.Height = Math.Max(min, text.Height + others + 10);
+			};
+			label.TextChanged += fit;
+			label.FontChanged += fit;
+			label.SizeChanged += fit;
+		}
+
 		private void BuildControls()
 		{
 			SuspendLayout();
@@ -395,6 +413,7 @@ namespace CydeTec.WelrilixTaskRun
 			operatorTop.Controls.Add(labelOperatorPrompt);
 			operatorTop.Controls.Add(countdownLabelOperator);
 			operatorTop.Controls.Add(buttons);
+			FitToText(labelOperatorPrompt, operatorTop, buttons.Height, 100);
 			panelOperatorPlotArea = new Panel();
 			panelOperatorPlotArea.Dock = DockStyle.Fill;
 
@@ -406,6 +425,7 @@ namespace CydeTec.WelrilixTaskRun
 			labelSubjectText.Height = 90;
 			labelSubjectText.ForeColor = Color.White;
 			labelSubjectText.TextAlign = ContentAlignment.MiddleCenter;
+			FitToText(labelSubjectText, labelSubjectText, 0, 90);
 			countdownLabelSubject = new CountdownLabel();
 			countdownLabelSubject.Dock = DockStyle.Bottom;
 			countdownLabelSubject.Height = 60;

@@ -43,11 +43,29 @@ public class WelrilixTSUI : UserControl
             Controls.Add(mTable);
             AutoScroll = true;
             Size = new System.Drawing.Size(460, 320);
+            if (mSettings != null) AddTaskName();
         }
         mTable.Controls.Add(new Label { Text = label, AutoSize = true, Anchor = AnchorStyles.Left });
         control.Width = 240;
         mTable.Controls.Add(control);
         return control;
+    }
+
+    /// <summary>
+    /// The first row: the task's name. A changed name is made unique among the protocol's tasks,
+    /// and the tiles and the tree show it.
+    /// </summary>
+    private void AddTaskName()
+    {
+        TextBox name = AddRow("Task name", new TextBox { Text = mSettings.Name });
+        name.Leave += delegate
+        {
+            if (name.Text == mSettings.Name) return;
+            mSettings.Name = mMainTest.TCD.WelrilixTasks.MakeUniqueName(name.Text, mSettings);
+            name.Text = mSettings.Name;
+            mMainTest.ConfigPane.ConfigEditor.ProtocolDetailsPane.UpdateNames();
+            SettingsChanged();
+        };
     }
 
     /// <summary>
@@ -141,8 +159,9 @@ public class WelrilixTSUI : UserControl
             SensorBase s = sensor;
             SubjectSensorSettings entry = list.FindSettingsForSensor(s);
             CheckBox c = AddRow("On subject plot", new CheckBox { Text = s.UserAssignedName, Checked = entry != null });
-            Panel holder = AddRow("", new Panel { Height = 120, Visible = entry != null });
-            if (entry != null) holder.Controls.Add(new WelrilixUI.ChooseMVCorRMS(entry, mMainTest.TCD.WelrilixTasks) { Dock = DockStyle.Fill });
+            // the holder takes the designed size of the normalization box
+            Panel holder = AddRow("", new Panel { AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink, Visible = entry != null });
+            if (entry != null) holder.Controls.Add(new WelrilixUI.ChooseMVCorRMS(entry, mMainTest.TCD.WelrilixTasks));
             c.CheckedChanged += delegate
             {
                 SubjectSensorSettings old = list.FindSettingsForSensor(s);
@@ -152,7 +171,7 @@ public class WelrilixTSUI : UserControl
                 {
                     SubjectSensorSettings added = new SubjectSensorSettings { Sensor = s };
                     list.Add(added);
-                    holder.Controls.Add(new WelrilixUI.ChooseMVCorRMS(added, mMainTest.TCD.WelrilixTasks) { Dock = DockStyle.Fill });
+                    holder.Controls.Add(new WelrilixUI.ChooseMVCorRMS(added, mMainTest.TCD.WelrilixTasks));
                 }
                 holder.Visible = c.Checked;
                 SettingsChanged();

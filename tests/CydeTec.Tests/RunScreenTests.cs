@@ -57,18 +57,22 @@ namespace CydeTec.Tests
 		}
 
 		[Fact]
-		public void AStartTriggerStartsTheTaskWhenItIsShown()
+		public void AStartTriggerStartsTheTaskWhenItIsShownAndAStopTriggerStopsItAtTheSignalsEnd()
 		{
 			Signal(1, t => 0.2);
 			CydeTecMain test = Configure("EMG Sensor:A");
 			WelrilixTaskSettings offset = AddTask(test, "Offset Compensation");
 			offset.StartAcqImmediately = false;
 			offset.StartTriggerProvider = "Dev1/ai start trigger";
+			offset.StopTriggerProvider = "Dev1/ai stop trigger";
 			StartRun(test);
 			WelrilixTaskRunner runner = RunSelected(test);
 			Assert.True(DFController.Get().DataFlowing);
 			Assert.False(Field<Button>(runner, "buttonStart").Enabled);
-			DFController.Get().StopDF();
+			// the task would record for 3 s; the one-second file ends first
+			AcquireUntilStopped(5);
+			Assert.Equal(1000, DFController.Get().CurrentDFTime.Samples);
+			Assert.True(Field<Button>(runner, "buttonStart").Enabled);
 		}
 
 		[Fact]

@@ -37,6 +37,28 @@ namespace CydeTec.Tests
 		static int Problems(CydeTecMain test, int task) { return test.TCD.WelrilixTasks[task].Validate(test).Count; }
 
 		[Fact]
+		public void TaskNameRowRenamesTheTaskAndMakesATakenNameUnique()
+		{
+			CydeTecMain test = OpenEditor();
+			AddTask(test, "MVC (Force)");
+			AddTask(test, "MVC (Force)");
+			TextBox name = Row<TextBox>(Editor(test, 1), "Task name");
+			Assert.Equal("MVC (Force) (1)", name.Text);
+			name.Text = "Grip MVC";
+			Call(name, "OnLeave", EventArgs.Empty);
+			Assert.Equal("Grip MVC", test.TCD.WelrilixTasks[1].Name);
+			Assert.Equal("Grip MVC", Field<ProtocolSequenceView>(Protocol(test), "protocolTasks").Items[1].Name);
+			Assert.Contains("Grip MVC", Root(test, "protocol").Nodes.Cast<TreeNode>().Select(n => n.Text));
+			Assert.Contains("Grip MVC does not specify a sensor for feedback", test.TCD.WelrilixTasks[1].Validate(test));
+
+			name = Row<TextBox>(Editor(test, 0), "Task name");
+			name.Text = "Grip MVC";
+			Call(name, "OnLeave", EventArgs.Empty);
+			Assert.Equal("Grip MVC (1)", name.Text);
+			Assert.Equal(new[] { "Grip MVC (1)", "Grip MVC" }, test.TCD.WelrilixTasks.Select(t => t.Name));
+		}
+
+		[Fact]
 		public void MvcEditorOffersTheSensorsOfItsTypeAndKeepsTheAttempts()
 		{
 			CydeTecMain test = OpenEditor();
