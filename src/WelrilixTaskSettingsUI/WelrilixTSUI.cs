@@ -42,7 +42,7 @@ public class WelrilixTSUI : UserControl
             mTable = new TableLayoutPanel { ColumnCount = 2, AutoSize = true, Dock = DockStyle.Top };
             Controls.Add(mTable);
             AutoScroll = true;
-            Size = new System.Drawing.Size(460, 320);
+            Size = new System.Drawing.Size(600, 320);
             if (mSettings != null) AddTaskName();
         }
         mTable.Controls.Add(new Label { Text = label, AutoSize = true, Anchor = AnchorStyles.Left });
