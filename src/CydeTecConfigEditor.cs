@@ -220,6 +220,9 @@ namespace CydeTec
         mMainTest.TCD.PCC.RemoveSensor(s);
       }
 
+      // Clearing a selected sensor node would select the next node and show its pane for a
+      // moment; the selection is restored below.
+      if (currNode is TCESensorNode) treeView1.SelectedNode = null;
       sensors.Nodes.Clear();
       // Index 0 of the sensor subtree is always the placeholder node with no sensor; selection
       // fallbacks and the Sensors root redirect rely on it being first.

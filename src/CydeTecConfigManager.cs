@@ -392,8 +392,10 @@ namespace CydeTec
         private void listViewConfigs_BeforeLabelEdit(object sender, LabelEditEventArgs e)
         {
             // The configuration is restored only as a check. If it cannot be read, the rename is
-            // refused before the user starts typing.
+            // refused before the user starts typing. A project folder is not checked, except the
+            // ".." entry (project 0), which matches no configuration and so is refused.
             e.CancelEdit = false;
+            if (SelectedProject != null && SelectedProject.Key != 0) return;
             try
             {
                 _ = (WelrilixTCD)mMainTest.RestoreConfigFromDB(listViewConfigs.Items[e.Item].Text);
@@ -850,8 +852,10 @@ namespace CydeTec
         private void toolStripFilterText_TextChanged(object sender, EventArgs e)
         {
             // Every change to the text reloads the list, including clearing it with the Remove
-            // button.
+            // button. The reload gives the list the focus, so typing in the box gets it back.
+            bool typing = toolStripFilterText.Focused;
             LoadConfigs();
+            if (typing) toolStripFilterText.Focus();
         }
 
         private void toolStripRemoveFiltButton_Click(object sender, EventArgs e)

@@ -151,8 +151,6 @@ namespace DF
 		public DFStorageManager DFStorageManagerBlock { get; private set; } = new DFStorageManager();
 		public List<ChannelDataPath> CDPList { get; } = new List<ChannelDataPath>();
 		public bool DataFlowing { get; private set; }
-		/// <summary>The provider whose trigger starts a repetition: it arrives as soon as the acquisition is armed.</summary>
-		public string StartTrigger { get; set; }
 		/// <summary>The provider whose trigger stops a repetition: it arrives when the played-back signal file ends.</summary>
 		public string StopTrigger { get; set; }
 		/// <summary>Raised when the first samples of a run have arrived.</summary>

@@ -164,7 +164,6 @@ namespace CydeTec.WelrilixTaskRun
 			if (mSettings.StartTriggerProvider != null)
 			{
 				// Starting arms the acquisition; the device's start trigger then arrives.
-				labelOperatorPrompt.Text = "Started by " + mSettings.StartTriggerProvider;
 				StartAcquiring();
 			}
 			else if (mSettings.StartAcqImmediately)
@@ -195,7 +194,6 @@ namespace CydeTec.WelrilixTaskRun
 		{
 			mNextStepTimer.Stop();
 			if (DF.DFController.Get().DataFlowing) return;
-			DF.DFController.Get().StartTrigger = mSettings.StartTriggerProvider;
 			DF.DFController.Get().StopTrigger = mSettings.StopTriggerProvider;
 			mMainTest.StartRepRun();
 			if (DF.DFController.Get().DataFlowing)

@@ -79,8 +79,11 @@ public class WelrilixTSUI : UserControl
 
     protected NumericUpDown AddNumber(string label, decimal value, decimal min, decimal max, int decimals, Action<decimal> store)
     {
-        NumericUpDown n = AddRow(label, new NumericUpDown { Minimum = min, Maximum = max, DecimalPlaces = decimals, Increment = decimals > 0 ? 0.1m : 1m });
+        NumericUpDown n = AddRow(label, new NumericUpDown { Minimum = min, Maximum = max, Increment = decimals > 0 ? 0.1m : 1m });
         n.Value = Math.Min(max, Math.Max(min, value));
+        // Set last, and only when it changes the text: under Mono, redrawing the same text leaves
+        // the box waiting for a change of its own, and the first typed key is then not taken.
+        if (decimals > 0) n.DecimalPlaces = decimals;
         n.ValueChanged += delegate { store(n.Value); SettingsChanged(); };
         return n;
     }
@@ -159,8 +162,11 @@ public class WelrilixTSUI : UserControl
             SensorBase s = sensor;
             SubjectSensorSettings entry = list.FindSettingsForSensor(s);
             CheckBox c = AddRow("On subject plot", new CheckBox { Text = s.UserAssignedName, Checked = entry != null });
-            // the holder takes the designed size of the normalization box
-            Panel holder = AddRow("", new Panel { AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink, Visible = entry != null });
+            // the holder takes the designed size of the normalization box, across both columns so
+            // that the label column takes none of its width
+            Panel holder = new Panel { AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink, Visible = entry != null };
+            mTable.Controls.Add(holder);
+            mTable.SetColumnSpan(holder, 2);
             if (entry != null) holder.Controls.Add(new WelrilixUI.ChooseMVCorRMS(entry, mMainTest.TCD.WelrilixTasks));
             c.CheckedChanged += delegate
             {

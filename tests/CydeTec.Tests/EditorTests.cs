@@ -179,8 +179,12 @@ namespace CydeTec.Tests
 		public void AddedSensorIsKeptAndAFullDeviceRefusesAnother()
 		{
 			CydeTecMain test = OpenEditor();
+			// rebuilding the sensor nodes does not put the protocol pane up for a moment
+			int protocolShown = 0;
+			test.ConfigPane.ConfigEditor.ProtocolDetailsPane.ParentChanged += delegate { protocolShown++; };
 			AddSensor(test, "Array Sensor", "Array");
 			Assert.Equal("Array", ((TCESensorNode)Tree(test).SelectedNode).Sensor.UserAssignedName);
+			Assert.Equal(0, protocolShown);
 			for (int i = 0; i < 12; i++) AddSensor(test, "EMG Sensor", "EMG " + i);
 			string said = null;
 			AnswerMessageBox(DialogResult.OK, t => said = t);

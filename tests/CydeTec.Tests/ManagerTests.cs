@@ -104,8 +104,11 @@ namespace CydeTec.Tests
 			Select(test, "New Test Configuration 2");
 			Answer<DialogGetOneLine>(d => { d.OneLineText = " Handgrip "; d.DialogResult = DialogResult.OK; });
 			Click(test, "addMetadataToolStripMenuItem");
-			Field<ToolStripTextBox>(test.ConfigPane.ConfigManager, "toolStripFilterText").Text = "hand";
+			ToolStripTextBox filter = Field<ToolStripTextBox>(test.ConfigPane.ConfigManager, "toolStripFilterText");
+			filter.Focus();
+			filter.Text = "hand";
 			Assert.Equal(new[] { "New Test Configuration 2" }, Listed(test));
+			Assert.True(filter.Focused);
 			Click(test, "toolStripRemoveFiltButton");
 			Assert.Equal(2, Listed(test).Count);
 		}
@@ -151,6 +154,43 @@ namespace CydeTec.Tests
 			Call(test.ConfigPane.ConfigManager, "listViewConfigs_AfterLabelEdit", List(test), new LabelEditEventArgs(index, "New Test Configuration 2"));
 			Assert.Equal("Please choose a unique name for your configuration", StatusText());
 			Assert.Equal(new[] { "Cal", "New Test Configuration 2" }, Listed(test).OrderBy(s => s));
+		}
+
+		/// <summary>The label edit box that the Rename command opens on the list, if it is open.</summary>
+		static TextBox EditBox(CydeTecMain test)
+		{
+			return Field<Control>(List(test), "item_control").Controls.OfType<TextBox>().SingleOrDefault(b => b.Visible);
+		}
+
+		/// <summary>Renames the selected item as a user does: Rename, the new name, Enter.</summary>
+		static void Rename(CydeTecMain test, string name)
+		{
+			Click(test, "toolStripRenameButton");
+			EditBox(test).Text = name;
+			Call(EditBox(test), "OnKeyDown", new KeyEventArgs(Keys.Return));
+		}
+
+		[Fact]
+		public void RenameRenamesAProjectFolderButNotToATakenNameNorTheUpEntry()
+		{
+			CydeTecMain test = Start();
+			Click(test, "toolStripNewProjectButton");
+			Click(test, "toolStripNewProjectButton");
+			Select(test, "New Project 1");
+			Rename(test, "Grip");
+			test = Restart();
+			Assert.Equal(new[] { "Grip", "New Project 2" }, Listed(test).OrderBy(s => s));
+
+			Select(test, "New Project 2");
+			Rename(test, "Grip");
+			Assert.Equal("Please choose a unique name for your project", StatusText());
+			Assert.Equal(new[] { "Grip", "New Project 2" }, Listed(test).OrderBy(s => s));
+
+			Select(test, "Grip");
+			Call(test.ConfigPane.ConfigManager, "listViewConfigs_DoubleClick", List(test), EventArgs.Empty);
+			Select(test, "..");
+			Click(test, "toolStripRenameButton");
+			Assert.Null(EditBox(test));
 		}
 
 		[Fact]

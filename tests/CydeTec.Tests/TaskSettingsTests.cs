@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -177,7 +178,9 @@ namespace CydeTec.Tests
 			Assert.Contains("Profile Tracking (Multiple Sensors) should specify at least one sensor on the operator plot.", test.TCD.WelrilixTasks[1].Validate(test));
 			Row<CheckedListBox>(ui, "Operator's sensors").SetItemChecked(0, true);
 			Row<CheckBox>(ui, "On subject plot").Checked = true;
-			ChooseMVCorRMS normalization = (ChooseMVCorRMS)Row<Panel>(ui, "", 1).Controls[0];
+			ChooseMVCorRMS normalization = ui.Controls.OfType<TableLayoutPanel>().Single().Controls.OfType<Panel>().SelectMany(p => p.Controls.OfType<ChooseMVCorRMS>()).Single();
+			// the whole box is seen
+			Assert.True(ui.PointToClient(normalization.PointToScreen(new Point(normalization.Width, 0))).X <= ui.ClientSize.Width);
 			Field<UIHelpers.CheckableGroupBox>(normalization, "checkableGroupBoxUseNormalization").Checked = true;
 			Choose(Field<ComboBox>(normalization, "comboBoxMVCFrom"), "MVC (EMG RMS)");
 			Assert.Equal(0, Problems(test, 1));
@@ -199,12 +202,17 @@ namespace CydeTec.Tests
 			Assert.Equal(1, Problems(test, 0));
 			Row<CheckedListBox>(ui, "Operator's sensors").SetItemChecked(0, true);
 			Row<NumericUpDown>(ui, "Target contraction (% MVC)").Value = 40;
+			// one key typed into a box at its minimum is taken when the box is left
+			NumericUpDown columns = Row<NumericUpDown>(ui, "Operator plot columns");
+			columns.Controls.OfType<TextBox>().Single().Text = "3";
+			Call(columns, "OnLostFocus", EventArgs.Empty);
 			Row<CheckBox>(ui, "Autoscale subject plot").Checked = false;
 			Row<NumericUpDown>(ui, "Subject plot maximum").Value = 80;
 			Assert.Equal(0, Problems(test, 0));
 			test = SaveAndReload(test);
 			WelrilixBarFeedbackTaskSettings task = (WelrilixBarFeedbackTaskSettings)test.TCD.WelrilixTasks[0];
 			Assert.Equal(40, task.TargetContraction);
+			Assert.Equal(3, task.OperatorPlotColumns);
 			Assert.False(task.SubjectAxisSettings.Autoscale);
 			Assert.Equal(80, task.SubjectAxisSettings.YMax);
 		}
