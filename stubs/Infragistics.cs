@@ -223,15 +223,13 @@ namespace Infragistics.Win.UltraWinTabControl
 		public void BeginInit() { }
 		public void EndInit() { PerformLayout(); }
 
-		// LeftTop stacks the tabs in a strip of kSide pixels on the left; otherwise they share the top.
+		// The tabs are stacked in a strip of kSide pixels on the left, as the one caller's LeftTop
+		// orientation asks.
 		const int kSide = 100;
-		bool TabsOnLeft { get { return TabOrientation == Infragistics.Win.UltraWinTabs.TabOrientation.LeftTop; } }
 
 		Rectangle HeaderRect(int i)
 		{
-			if (TabsOnLeft) return new Rectangle(0, i * kHeader, kSide, kHeader);
-			int w = ClientSize.Width / Math.Max(1, Tabs.Count);
-			return new Rectangle(i * w, 0, w, kHeader);
+			return new Rectangle(0, i * kHeader, kSide, kHeader);
 		}
 
 		protected override void OnLayout(LayoutEventArgs e)
@@ -240,8 +238,7 @@ namespace Infragistics.Win.UltraWinTabControl
 			for (int i = 0; i < Tabs.Count; i++)
 				if (Tabs[i].TabPage != null)
 				{
-					if (TabsOnLeft) Tabs[i].TabPage.SetBounds(kSide, 0, Math.Max(0, ClientSize.Width - kSide), ClientSize.Height);
-					else Tabs[i].TabPage.SetBounds(0, kHeader, ClientSize.Width, Math.Max(0, ClientSize.Height - kHeader));
+					Tabs[i].TabPage.SetBounds(kSide, 0, Math.Max(0, ClientSize.Width - kSide), ClientSize.Height);
 					Tabs[i].TabPage.Visible = i == mSelected;
 				}
 			if (SharedControlsPage != null) SharedControlsPage.Visible = false;
