@@ -33,6 +33,16 @@ public class WelrilixTSUI : UserControl
     private TableLayoutPanel mTable;
 
     /// <summary>
+    /// The rows are laid out before the window exists, and Mono shows a scrollbar only in a
+    /// layout that runs once it does.
+    /// </summary>
+    protected override void OnHandleCreated(EventArgs e)
+    {
+        base.OnHandleCreated(e);
+        PerformLayout();
+    }
+
+    /// <summary>
     /// Adds a labelled row to the panel's two-column table.
     /// </summary>
     protected T AddRow<T>(string label, T control) where T : Control
@@ -79,11 +89,8 @@ public class WelrilixTSUI : UserControl
 
     protected NumericUpDown AddNumber(string label, decimal value, decimal min, decimal max, int decimals, Action<decimal> store)
     {
-        NumericUpDown n = AddRow(label, new NumericUpDown { Minimum = min, Maximum = max, Increment = decimals > 0 ? 0.1m : 1m });
+        NumericUpDown n = AddRow(label, new WelrilixUI.NumberUpDown { Minimum = min, Maximum = max, DecimalPlaces = decimals, Increment = decimals > 0 ? 0.1m : 1m });
         n.Value = Math.Min(max, Math.Max(min, value));
-        // Set last, and only when it changes the text: under Mono, redrawing the same text leaves
-        // the box waiting for a change of its own, and the first typed key is then not taken.
-        if (decimals > 0) n.DecimalPlaces = decimals;
         n.ValueChanged += delegate { store(n.Value); SettingsChanged(); };
         return n;
     }

@@ -41,7 +41,7 @@ namespace CydeTec.WelrilixUI
             this.checkableGroupBoxSound = new UIHelpers.CheckableGroupBox();
             this.textBoxPromptSound = new System.Windows.Forms.TextBox();
             this.buttonPlaySound = new System.Windows.Forms.Button();
-            this.numericUpDownPromptTime = new System.Windows.Forms.NumericUpDown();
+            this.numericUpDownPromptTime = new CydeTec.WelrilixUI.NumberUpDown();
             this.buttonDelPrompt = new System.Windows.Forms.Button();
             this.label7 = new System.Windows.Forms.Label();
             this.buttonAddPrompt = new System.Windows.Forms.Button();
@@ -56,12 +56,12 @@ namespace CydeTec.WelrilixUI
             this.checkBoxCountdown = new System.Windows.Forms.CheckBox();
             this.checkBoxContinue = new System.Windows.Forms.CheckBox();
             this.label4 = new System.Windows.Forms.Label();
-            this.numericUpDownStartDelay = new System.Windows.Forms.NumericUpDown();
+            this.numericUpDownStartDelay = new CydeTec.WelrilixUI.NumberUpDown();
             this.label3 = new System.Windows.Forms.Label();
             this.checkBoxStartAcq = new System.Windows.Forms.CheckBox();
             this.label2 = new System.Windows.Forms.Label();
             this.label1 = new System.Windows.Forms.Label();
-            this.numericUpDownReps = new System.Windows.Forms.NumericUpDown();
+            this.numericUpDownReps = new CydeTec.WelrilixUI.NumberUpDown();
             this.groupBox1 = new System.Windows.Forms.GroupBox();
             this.comboBoxStopTrig = new System.Windows.Forms.ComboBox();
             this.comboBoxStartTrig = new System.Windows.Forms.ComboBox();

@@ -18,11 +18,16 @@ namespace CydeTec.Tests
 		/// <summary>The settings editor that selecting the task shows.</summary>
 		static WelrilixTSUI Editor(CydeTecMain test, int task)
 		{
+			return (WelrilixTSUI)Field<Control>(Tabs(test, task), "ultraTabPageControl1").Controls[0];
+		}
+
+		/// <summary>The tabs that selecting the task shows.</summary>
+		static TabbedSettingsContainer Tabs(CydeTecMain test, int task)
+		{
 			ProtocolDetailsPane pane = Protocol(test);
 			Field<ProtocolSequenceView>(pane, "protocolTasks").SelectedIndex = task;
 			Application.DoEvents();
-			TabbedSettingsContainer tabs = (TabbedSettingsContainer)Field<TaskSettingsView>(pane, "taskSettingsView1").HostedControl;
-			return (WelrilixTSUI)Field<Control>(tabs, "ultraTabPageControl1").Controls[0];
+			return (TabbedSettingsContainer)Field<TaskSettingsView>(pane, "taskSettingsView1").HostedControl;
 		}
 
 		/// <summary>The control of the editor's row with this label.</summary>
@@ -215,6 +220,27 @@ namespace CydeTec.Tests
 			Assert.Equal(3, task.OperatorPlotColumns);
 			Assert.False(task.SubjectAxisSettings.Autoscale);
 			Assert.Equal(80, task.SubjectAxisSettings.YMax);
+		}
+
+		[Fact]
+		public void EditorTallerThanItsAreaOpensWithItsScrollbar()
+		{
+			CydeTecMain test = OpenEditor();
+			foreach (string name in new[] { "E1", "E2", "E3" })
+				AddSensor(test, "EMG Sensor", name);
+			AddTask(test, "Bar Feedback");
+			Assert.True(Editor(test, 0).VerticalScroll.Visible);
+		}
+
+		[Fact]
+		public void GeneralTabTakesOneKeyTypedIntoTheStartDelayAtZero()
+		{
+			CydeTecMain test = OpenEditor();
+			AddTask(test, "Offset Compensation");
+			NumericUpDown delay = Field<NumericUpDown>(Tabs(test, 0), "numericUpDownStartDelay");
+			delay.Controls.OfType<TextBox>().Single().Text = "3";
+			Call(delay, "OnLostFocus", EventArgs.Empty);
+			Assert.Equal(3, test.TCD.WelrilixTasks[0].StartDelaySec);
 		}
 	}
 }
