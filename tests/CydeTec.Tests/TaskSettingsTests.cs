@@ -184,8 +184,9 @@ namespace CydeTec.Tests
 			Row<CheckedListBox>(ui, "Operator's sensors").SetItemChecked(0, true);
 			Row<CheckBox>(ui, "On subject plot").Checked = true;
 			ChooseMVCorRMS normalization = ui.Controls.OfType<TableLayoutPanel>().Single().Controls.OfType<Panel>().SelectMany(p => p.Controls.OfType<ChooseMVCorRMS>()).Single();
-			// the whole box is seen
-			Assert.True(ui.PointToClient(normalization.PointToScreen(new Point(normalization.Width, 0))).X <= ui.ClientSize.Width);
+			// the whole box is seen, left of the scrollbar
+			Assert.True(ui.VerticalScroll.Visible);
+			Assert.True(ui.PointToClient(normalization.PointToScreen(new Point(normalization.Width, 0))).X <= ui.ClientSize.Width - SystemInformation.VerticalScrollBarWidth);
 			Field<UIHelpers.CheckableGroupBox>(normalization, "checkableGroupBoxUseNormalization").Checked = true;
 			Choose(Field<ComboBox>(normalization, "comboBoxMVCFrom"), "MVC (EMG RMS)");
 			Assert.Equal(0, Problems(test, 1));
