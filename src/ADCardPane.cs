@@ -278,8 +278,8 @@ namespace CydeTec
 		}
 
 		/// <summary>
-		/// Clears all three filter flags on every channel of the selected device; the table is not
-		/// rebuilt here.
+		/// Clears all three filter flags on every channel of the selected device, then rebuilds the
+		/// table so its rows show the cleared flags.
 		/// </summary>
 		private void allFiltersOffToolStripMenuItem_Click(object sender, EventArgs e)
 		{
@@ -289,6 +289,7 @@ namespace CydeTec
 				channel.LineNoiseReject = false;
 				channel.MotionArtifactSupress = false;
 			}
+			adSelectorInput_SelectedIndexChanged(this, new EventArgs());
 		}
 
 		private void aCCouplingOffToolStripMenuItem_Click(object sender, EventArgs e)
@@ -297,6 +298,7 @@ namespace CydeTec
 			{
 				channel.AcCouple = false;
 			}
+			adSelectorInput_SelectedIndexChanged(this, new EventArgs());
 		}
 
 		private void listViewChannelAlloc_MouseClick(object sender, MouseEventArgs e)

@@ -184,6 +184,9 @@ namespace CydeTec
         else
           g.DrawString(e.Node.Text, f, SystemBrushes.ControlText, textRect1, fmt);
       }
+      fmt.Dispose();
+      subtextFont.Dispose();
+      if (f != treeView1.Font) f.Dispose();
     }
 
     #endregion

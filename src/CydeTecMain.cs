@@ -81,9 +81,9 @@ namespace CydeTec {
 		/// </summary>
 		/// <returns></returns>
 		public override bool WantCommands() {
-			// Commands go to this test only while its configuration pane has focus; otherwise the
-			// default command manager gets them.
-			return this.ConfigPane.Focused;
+			// Commands go to this test only while its configuration pane, or a control in it, has
+			// focus; otherwise the default command manager gets them.
+			return this.ConfigPane.ContainsFocus;
 		}
 
 		protected override void HandleCommandExecute(object sender, CommandManagement.Command cmd) {

@@ -169,8 +169,9 @@ namespace CydeTec
         {
             WelrilixTaskSettings task = this.mMainTest.TCD.WelrilixTasks[idx];
             // Both changes are made up front on the assumption that the task will finish. The
-            // branches that cancel or fail set CurrentTaskIndex back to idx, so a rolled-back task
-            // still keeps Completed = true.
+            // branches that cancel or fail set CurrentTaskIndex back to idx. Completed goes back
+            // to false there too: here on a cancelled fixed MVC, and in the runner whose pipeline
+            // cannot be configured.
             task.Completed = true;  //presume the task is going to run to completion...
             // After a normal run this makes PopulateUI select the following task. On the last task
             // it becomes Count, which is out of range, so nothing is selected and Run Task is
@@ -205,10 +206,10 @@ namespace CydeTec
                 do
                 {
                     r = getMVCDialog.ShowDialog(Sysout.MF);
-                } while (r == DialogResult.OK && !float.TryParse(getMVCDialog.MvcValueText, out mvcValue) && !float.TryParse(getMVCDialog.MvcOffsetText, out mvcOffset));
+                } while (r == DialogResult.OK && (!float.TryParse(getMVCDialog.MvcValueText, out mvcValue) || !float.TryParse(getMVCDialog.MvcOffsetText, out mvcOffset)));
                 // The values are parsed again after the dialog closes, so the stored numbers match
-                // the final text. float.TryParse sets the output to 0 when the text does not
-                // parse, so an unreadable field is saved as 0 on OK.
+                // the final text. The dialog comes back until both fields parse, so OK never
+                // stores an unreadable field.
                 float.TryParse(getMVCDialog.MvcValueText, out mvcValue);
                 float.TryParse(getMVCDialog.MvcOffsetText, out mvcOffset);
 
@@ -231,6 +232,7 @@ namespace CydeTec
 
                     // On cancel the stored MVC is wiped and the protocol stays on this task so it
                     // can be run again.
+                    task.Completed = false;
                     this.mMainTest.TCD.CurrentTaskIndex = idx;
                     this.mMainTest.ConfigPane.TestRunPane.PopulateUI();
                 }
@@ -383,6 +385,8 @@ namespace CydeTec
                     // Images are stored as strings in Props under keys that begin with "image".
                     // PopuateImages rebuilds the gallery from every such key.
                     this.mMainTest.TestRun.Props[String.Format("image{0}", i)] = Utilities.Utilities.MakeStringFromImage(newimage);
+                    image.Dispose();
+                    newimage.Dispose();
                 }
                 // The run is committed once after all selected files are added, not once per file.
                 this.mMainTest.TestRun.CommitModifications();

@@ -377,7 +377,16 @@ namespace CydeTec
 
             if (newTask == null)
             {
-                WelrilixProtocolTask taskType = (WelrilixProtocolTask)converter.ConvertFromString(taskName);
+                // Data that names no task template, such as text dropped from another program,
+                // goes to the unknown type message below.
+                WelrilixProtocolTask taskType = (WelrilixProtocolTask)(-1);
+                try
+                {
+                    taskType = (WelrilixProtocolTask)converter.ConvertFromString(taskName);
+                }
+                catch (Exception)
+                {
+                }
                 switch (taskType)
                 {
                     case WelrilixProtocolTask.SetupMonitoringTask:
@@ -451,6 +460,7 @@ namespace CydeTec
         {
             FeedbackDialog dialog = new FeedbackDialog("Describe the task template which you would like to see in a future version of EMGworks.  Any details on how this will be used in your experiment will help Evrelix design a better set of templates.", "Task Template Suggestion");
             dialog.ShowDialog(Sysout.MF);
+            dialog.Dispose();
         }
 
         private void ultraExpandableGroupBox1_ExpandedStateChanged(object sender, EventArgs e)
@@ -508,6 +518,7 @@ namespace CydeTec
             {
                 components.Dispose();
             }
+            Application.Idle -= new EventHandler(Application_Idle);
             base.Dispose(disposing);
         }
 

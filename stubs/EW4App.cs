@@ -1,10 +1,9 @@
 // Stand-in for the host EMG program's application (namespace EW4App): its main window with a
-// status bar and a background command stack, the database export command, and the RMS,
+// status bar and a command stack, the database export command, and the RMS,
 // absolute-value and normalizing filters.
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Threading;
 using System.Windows.Forms;
 using Base;
 using DF;
@@ -46,16 +45,13 @@ namespace EW4App
 		public abstract void Do();
 	}
 
-	/// <summary>Runs commands on a worker thread.</summary>
+	/// <summary>Runs commands. The snap-in opens an export's file right after pushing it, so a push returns when its command is done.</summary>
 	public class CommandStack
 	{
 		public void BackgroundPushAndDo(AppCommand cmd)
 		{
-			ThreadPool.QueueUserWorkItem(delegate
-			{
-				try { cmd.Do(); }
-				catch (Exception ex) { Console.Error.WriteLine("Command failed: " + ex.Message); }
-			});
+			try { cmd.Do(); }
+			catch (Exception ex) { Console.Error.WriteLine("Command failed: " + ex.Message); }
 		}
 	}
 

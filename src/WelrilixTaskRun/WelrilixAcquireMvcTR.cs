@@ -422,7 +422,7 @@ namespace CydeTec.WelrilixTaskRun
         private void countdownLabelOperator_CountdownDone(object sender, EventArgs e)
         {
             // Countdown and button events are ignored once data is not flowing, for example after
-            // PostStopDF has set the state to Done. They are also ignored during a paused rest.
+            // PostStopDF has set the state to Done. A paused flow still counts as flowing.
             if (!DF.DFController.Get().DataFlowing)
                 return;
 
@@ -468,7 +468,8 @@ namespace CydeTec.WelrilixTaskRun
                             // This one-shot 3000 ms timer calls the same handler while in
                             // AfterContraction. Data keeps flowing for 3 s after the contraction
                             // ends, and then the flow is paused. A new Timer is created for every
-                            // attempt that still has a rest to follow.
+                            // attempt that still has a rest to follow; the previous one is disposed.
+                            if (m_afterContraction != null) m_afterContraction.Dispose();
                             m_afterContraction = new System.Windows.Forms.Timer();
                             m_afterContraction.Tick += new EventHandler(countdownLabelOperator_CountdownDone);
                             m_afterContraction.Interval = 3000;

@@ -97,6 +97,7 @@ namespace CydeTec.WelrilixTaskRun
 
             foreach (DF.SensorBase ssb in (List<DF.SensorBase>)pcc.Sensors)
             {
+                rmsFilter = null; // the channels of one sensor share its own RMS filter
                 foreach (DF.CDPDescription cdpd in (List<DF.CDPDescription>)ssb.OwnedCDPDs)
                 {
                     DF.DFOutputManager dfom = DF.DFController.Get().DFOutputManagerBlock;

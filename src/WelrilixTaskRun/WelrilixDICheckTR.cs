@@ -86,6 +86,7 @@ namespace CydeTec.WelrilixTaskRun
 			{
 				displayForm.ShowDialog(Base.Sysout.MF);
 			}
+			displayForm.Dispose();
 
 			
 		}

@@ -105,6 +105,7 @@ namespace CydeTec.WelrilixTaskRun {
             DFController.Get().DFInputFilterStackBlock.ClearStack();
             DFController.Get().DFOutputFilterStackBlock.ClearStack();
             foreach (SensorBase sb in pcc.Sensors) {
+                clonedRMSFilter = null; // the channels of one sensor share its own RMS filter
                 foreach (CDPDescription cdpd in sb.OwnedCDPDs) {
                     DFOutputManager dfom = DFController.Get().DFOutputManagerBlock;
                     SubjectSensorSettings ss = dccs.SensorSettingsForSubject.FindSettingsForSensor(sb);
@@ -118,10 +119,9 @@ namespace CydeTec.WelrilixTaskRun {
                                     EW4App.FilterSlidingRMS rmsFilter = MakeRMSFilter(
                                         mvcSettings.RMSWindowLength, mvcSettings.RMSWindowTimeUnit, tcd.SampleRate,
                                         mvcSettings.UseSlewRateLimiting);
-                                    // Only the first RMS filter built is added to the input filter
-                                    // stack; every later feedback path reuses that same instance,
-                                    // so window length, time unit and slew-rate settings come from
-                                    // whichever sensor is reached first in pcc.Sensors.
+                                    // Only the sensor's first RMS filter built is added to the
+                                    // input filter stack; its later channel paths reuse that same
+                                    // instance.
                                     if (clonedRMSFilter == null) {
                                         clonedRMSFilter = DFController.Get().DFInputFilterStackBlock.AddFilter(rmsFilter);
                                     }

@@ -90,6 +90,7 @@ namespace CydeTec.WelrilixTaskRun
 			{
 				frmDI.ShowDialog(Base.Sysout.MF);
 			} // if ok
+			frmDI.Dispose();
 		} // buttonCustomAction_Click()
 
 

@@ -99,8 +99,8 @@ namespace CydeTec.WelrilixTaskRun
             // Skip the first QUIET_TIME_SEC of samples so settling after start is excluded; e.g.
             // at 1000 Hz this is 1000 samples.
             SampleTime quiet = new SampleTime(QUIET_TIME_SEC * DFController.Get().SampleRate);
-            // Window of REC_TIME_SEC worth of samples, e.g. 3000 at 1000 Hz, matching RepDuration
-            // set in PreStartDF.
+            // The window ends at REC_TIME_SEC, e.g. sample 3000 at 1000 Hz, the end of the recording
+            // that RepDuration set in PreStartDF.
             SampleTime record = new SampleTime(REC_TIME_SEC * DFController.Get().SampleRate);
 
             foreach (ChannelDataPath cdp in DFController.Get().CDPList)

@@ -107,7 +107,7 @@ namespace CydeTec.WelrilixTaskRun
 						subjPOC.Dock							= DockStyle.Fill;
 						
 						poSubject.DrawingParameters				= dp1;
-						rawCDP.OutputManagerBlock.AddStrip(0,poSubject,poSubject.MainPort,dp2);
+						rawCDP.OutputManagerBlock.AddStrip(0,poSubject,poSubject.MainPort,WelrilixTaskRunner.MakeCurveParams(s.ColorFamily));
 					}
 
 					DF.DFController.Get().AddCDP(rawCDP);

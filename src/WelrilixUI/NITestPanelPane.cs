@@ -97,12 +97,12 @@ namespace CydeTec.WelrilixUI
 
 
         /// <summary>
-        /// Nothing starts without a device name, or when the executable is missing from the system
-        /// directory.
+        /// Nothing starts without a device name, while the started tool still runs, or when the
+        /// executable is missing from the system directory.
         /// </summary>
         private void LoadTestPanel()
         {
-            if (string.IsNullOrEmpty(mDeviceName)) return;
+            if (string.IsNullOrEmpty(mDeviceName) || (mTestPanelProcess != null && !mTestPanelProcess.HasExited)) return;
 
             string tSysDirectory = Environment.SystemDirectory;
             String tNVTestPanels = tSysDirectory + "\\nidmfpan.exe";
@@ -116,9 +116,9 @@ namespace CydeTec.WelrilixUI
                 mTestPanelProcess.StartInfo.WindowStyle = ProcessWindowStyle.Minimized;
                 mTestPanelProcess.Start();
                 mTestPanelProcess.WaitForInputIdle();
-                // Scans all processes by window title until one matches. This loop never ends if
-                // no window titled "Test Panels" appears.
-                while (mTestPanelHandle == IntPtr.Zero)
+                // Scans all processes by window title until one matches, or until the started
+                // tool has exited.
+                while (mTestPanelHandle == IntPtr.Zero && !mTestPanelProcess.HasExited)
                 {
                     Process[] tAllProcess = Process.GetProcesses(Environment.MachineName);
                     foreach (Process p in tAllProcess)

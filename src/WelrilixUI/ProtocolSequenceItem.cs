@@ -351,12 +351,14 @@ namespace CydeTec.WelrilixUI
                 Font font = new Font(Control.DefaultFont.Name, Control.DefaultFont.SizeInPoints + 3, FontStyle.Bold);
                 g.DrawString("x" + NumReps + " ", font, Brushes.Black, textBounds, fm2);
                 textBounds.Width = textBounds.Width - (int)g.MeasureString("x" + NumReps + " ", font).Width;
+                font.Dispose();
             }
             fm2.LineAlignment = StringAlignment.Center;
             fm2.Alignment = StringAlignment.Center;
             // Long names are cut with an ellipsis instead of wrapping past the box.
             fm2.Trimming = StringTrimming.EllipsisCharacter;
             g.DrawString(mName, Control.DefaultFont, Brushes.Black, textBounds, fm2);
+            fm2.Dispose();
         }
 
         /// <summary>

@@ -306,6 +306,7 @@ namespace CydeTec.WelrilixUI
                 formatter.LineAlignment = StringAlignment.Near;
 
                 g.DrawString(BackgroundText, mBigFont, SystemBrushes.GrayText, ClientRectangle, formatter);
+                formatter.Dispose();
             }
 
             if (AutoFitWidth)
@@ -323,9 +324,9 @@ namespace CydeTec.WelrilixUI
             // give (500-16)/116 = 4 items per row.
             int itemsPerRun = Math.Max(1, (DisplayRectangle.Width - ItemSpacing) / (ItemSize.Width + ItemSpacing));           
             int runCount = (int)Math.Ceiling((double)Items.Count / (double)itemsPerRun);
-            // Rows are centred vertically. This goes negative when the rows are taller than the
-            // display.
-            int y = (DisplayRectangle.Height - runCount * ItemSize.Height - ((runCount-1) * ItemSpacing)) / 2;
+            // Rows are centred vertically; rows taller than the display start at the top, so
+            // scrolling reaches them all.
+            int y = Math.Max(0, (DisplayRectangle.Height - runCount * ItemSize.Height - ((runCount-1) * ItemSpacing)) / 2);
             int x = ItemSpacing;
             int itemNum = 0;            
             

@@ -201,7 +201,8 @@ namespace CydeTec.WelrilixUI
             {
                 listBoxPrompts.Items.Add(info.ToString());
             }
-            if (listBoxPrompts.Items.Count > 0)
+            // Default prompts leave the list without a selection, as checking the box does.
+            if (listBoxPrompts.Items.Count > 0 && !mSettings.UseDefaultPrompts)
                 listBoxPrompts.SelectedIndex = 0;
             else
                 listBoxPrompts.SelectedIndex = -1;
@@ -316,6 +317,7 @@ namespace CydeTec.WelrilixUI
             {
                 checkableGroupBoxSound.Checked = true;
                 radioButtonPlayFile.Checked = true;
+                textBoxPromptSound.Enabled = true;
                 textBoxPromptSound.Text = info.AudioFile;
             }
             // This runs after the audio branch, so a prompt that has both a file and UseTTS set

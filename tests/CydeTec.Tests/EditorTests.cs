@@ -173,6 +173,14 @@ namespace CydeTec.Tests
 
 			Call(pane, "aCCouplingOffToolStripMenuItem_Click", pane, EventArgs.Empty);
 			Assert.False(chans[0].AcCouple);
+			// the table shows the cleared flag, so ticking another box of the row keeps it off
+			table = Field<ListView>(pane, "listViewChannelAlloc");
+			table.Items[0].Selected = true;
+			((EXBoolListViewSubItem)table.Items[0].SubItems[4]).BoolValue = true;
+			Call(pane, "listViewChannelAlloc_BoolToggleComplete", table, EventArgs.Empty);
+			Assert.True(chans[0].LineNoiseReject);
+			Assert.False(chans[0].AcCouple);
+			chans[0].LineNoiseReject = false;
 		}
 
 		[Fact]
@@ -246,6 +254,12 @@ namespace CydeTec.Tests
 			AddTask(test, "MVC (Force)");
 			Assert.Equal(new[] { "MVC (Force)", "MVC (Force) (1)" }, test.TCD.WelrilixTasks.Select(t => t.Name));
 			Assert.Equal(KnownColor.Lavender, test.TCD.WelrilixTasks[0].Color);
+			// text dropped from another program names no template
+			string said = null;
+			AnswerMessageBox(DialogResult.OK, t => said = t);
+			AddTask(test, "some text");
+			Assert.Equal("Unknown or unimplemented task type.", said);
+			Assert.Equal(2, test.TCD.WelrilixTasks.Count);
 
 			ProtocolDetailsPane pane = Protocol(test);
 			Field<TextBox>(pane, "textBoxTemplateFilter").Text = "mvc";

@@ -19,6 +19,9 @@ namespace CydeTec.Tests
 			CydeTecMain test = Start(showAcceptance: true);
 			Assert.Equal(1, shown);
 			Assert.Contains(test, CommandManager.Get().Handlers);
+			// commands go to the test while a control of its pane has the focus
+			ManagerTests.List(test).Focus();
+			Assert.True(test.WantCommands());
 
 			Answer<WelrilixTipsDialog>(d => { shown++; d.AcceptButton.PerformClick(); });
 			test = Restart();

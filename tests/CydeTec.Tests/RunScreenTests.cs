@@ -86,12 +86,12 @@ namespace CydeTec.Tests
 			Assert.EndsWith("Run: run 1", test.ConfigPane.BreadcrumbNavigator.Text);
 			Assert.Equal(0, Sequence(test).SelectedIndex);
 
-			// a fixed MVC: asked again while neither field is a number
+			// a fixed MVC: asked again while a field is not a number
 			int asked = 0;
 			Answer<DialogGetMVC>(d =>
 			{
 				asked++;
-				d.MvcValueText = "x"; d.MvcOffsetText = "y";
+				d.MvcValueText = "50"; d.MvcOffsetText = "y";
 				d.DialogResult = DialogResult.OK;
 				Answer<DialogGetMVC>(d2 => { asked++; d2.MvcValueText = "50"; d2.MvcOffsetText = "0.2"; d2.DialogResult = DialogResult.OK; });
 			});
@@ -106,6 +106,14 @@ namespace CydeTec.Tests
 			Sequence(test).SelectedIndex = 0;
 			Call(RunScreen(test), "clearMVCToolStripMenuItem_Click", RunScreen(test), EventArgs.Empty);
 			Assert.Null(mvc.AcquiredMvcValue);
+			Assert.False(mvc.Completed);
+			Assert.NotEqual(ProtocolSequenceItem.EmblemStyle.Check, Sequence(test).Items[0].Emblem);
+
+			// cancelling the dialog leaves the task to be done
+			Sequence(test).SelectedIndex = 0;
+			Answer<DialogGetMVC>(d => { asked++; d.DialogResult = DialogResult.Cancel; });
+			RunSelected(test);
+			Assert.Equal(3, asked);
 			Assert.False(mvc.Completed);
 			Assert.NotEqual(ProtocolSequenceItem.EmblemStyle.Check, Sequence(test).Items[0].Emblem);
 		}
@@ -132,9 +140,9 @@ namespace CydeTec.Tests
 				f.DialogResult = DialogResult.OK;
 			}, f => f.GetType().Name == "DialogForm" || f.Text.StartsWith("Choose folder"));
 			RunSelected(test);
-			string file = Path.Combine(folder, "export me.txt");
-			Assert.True(PumpUntil(() => File.Exists(file) && File.ReadAllText(file).Contains("0.25"), 10));
-			string text = File.ReadAllText(file);
+			// the file is complete when it is opened, right after the export
+			string text = File.ReadAllText(Path.Combine(folder, "export me.txt"));
+			Assert.Contains("0.25", text);
 			Assert.Contains("Test run: export me", text);
 			Assert.Contains("Type = OffsetCompensate", text);
 			Assert.True(Sequence(test).DrawBackText);

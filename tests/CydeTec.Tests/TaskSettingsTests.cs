@@ -234,6 +234,24 @@ namespace CydeTec.Tests
 		}
 
 		[Fact]
+		public void PromptingTabEditsThePromptsUnlessDefaultPromptsAreUsed()
+		{
+			CydeTecMain test = OpenEditor();
+			WelrilixTaskSettings task = AddTask(test, "Offset Compensation");
+			AddTask(test, "Offset Compensation");
+			task.UseDefaultPrompts = false;
+			task.PromptList.Add(new WelrilixPromptInfo { TimeSec = 1, UseTTS = true });
+			TabbedSettingsContainer tabs = Tabs(test, 0);
+			Assert.True(Field<TextBox>(tabs, "textBoxOpPrompt").Enabled);
+
+			Field<CheckBox>(tabs, "checkBoxUseDefaultPrompt").Checked = true;
+			Tabs(test, 1);
+			tabs = Tabs(test, 0);
+			Assert.Equal(-1, Field<ListBox>(tabs, "listBoxPrompts").SelectedIndex);
+			Assert.False(Field<TextBox>(tabs, "textBoxOpPrompt").Enabled);
+		}
+
+		[Fact]
 		public void GeneralTabTakesOneKeyTypedIntoTheStartDelayAtZero()
 		{
 			CydeTecMain test = OpenEditor();
