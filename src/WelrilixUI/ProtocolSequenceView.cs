@@ -225,7 +225,8 @@ namespace CydeTec.WelrilixUI
 
                 foreach (int linkTaskIndex in linkedTaskIndex)
                 {
-                    if (linkTaskIndex != -1)
+                    // Several sensors normalized against one task link back to it once.
+                    if (linkTaskIndex != -1 && !item.BackLinks.Contains(view.Items[linkTaskIndex]))
                         item.BackLinks.Add(view.Items[linkTaskIndex]); 
                 }
             }
