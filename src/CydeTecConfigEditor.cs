@@ -451,10 +451,10 @@ namespace CydeTec
         {
           // A new details pane is built for each selected sensor, unlike the other panes, which
           // are created once and reused.
-          SensorDetailsPane tmp = new SensorDetailsPane(mMainTest, (TCESensorNode)tn);
-          tmp.Dock = DockStyle.Fill;
+          SensorDetailsPane detailsPane = new SensorDetailsPane(mMainTest, (TCESensorNode)tn);
+          detailsPane.Dock = DockStyle.Fill;
           RightSidePane.Clear();
-          RightSidePane.Add(tmp);
+          RightSidePane.Add(detailsPane);
         }
       }
       else if (tn is TCERootNode && ((TCERootNode)tn).Type == TCERootNodeType.Protocol)
@@ -562,11 +562,11 @@ namespace CydeTec
 
         // Takes the project link of the first config owned under this config name; an empty result
         // would throw here.
-        SB.DBProjectItem tmp = new SB.DBProjectItem(mMainTest.TestDescription.GetConfigsOwned(mMainTest.TCD.Name)[0].ProjectLink);
+        SB.DBProjectItem project = new SB.DBProjectItem(mMainTest.TestDescription.GetConfigsOwned(mMainTest.TCD.Name)[0].ProjectLink);
         UIH.DialogGetTestRunName f = new UIH.DialogGetTestRunName(
           "Run number " + (mMainTest.TestRunNum + 1),
           mMainTest.TCD.Name,
-          tmp.Name,
+          project.Name,
           mMainTest.TCD.Subject,
           mMainTest.TCD.Operator,
           IsQuickRun
@@ -602,7 +602,7 @@ namespace CydeTec
             mMainTest.TestRun.TestSubjectLink = mMainTest.TCD.Subject.Key;
             mMainTest.TestRun.TestOperatorLink = mMainTest.TCD.Operator.Key;
             mMainTest.TestRun.RunOnSystem = SB.DBSystemItem.ThisSystem().Key;
-            mMainTest.TestRun.ProjectReference = tmp.Key;
+            mMainTest.TestRun.ProjectReference = project.Key;
 
             SB.DB.Get().TestRunCollection.CommitModifications(mMainTest.TestRun);
 
@@ -616,7 +616,7 @@ namespace CydeTec
             mMainTest.TestRun.TestSubjectLink = mMainTest.TCD.Subject.Key;
             mMainTest.TestRun.TestOperatorLink = mMainTest.TCD.Operator.Key;
             mMainTest.TestRun.RunOnSystem = SB.DBSystemItem.ThisSystem().Key;
-            mMainTest.TestRun.ProjectReference = tmp.Key;
+            mMainTest.TestRun.ProjectReference = project.Key;
 
             SB.DB.Get().TestRunCollection.Add(mMainTest.TestRun);
           }
@@ -660,26 +660,26 @@ namespace CydeTec
     {
       // The menu acts through whichever pane is showing; if it is not a sensor details pane the
       // command does nothing.
-      SensorDetailsPane val = RightSidePane[0] as SensorDetailsPane;
-      if (val == null) return;
+      SensorDetailsPane detailsPane = RightSidePane[0] as SensorDetailsPane;
+      if (detailsPane == null) return;
 
-      val.buttonChooseColor_Click(sender, e);
+      detailsPane.buttonChooseColor_Click(sender, e);
     }
 
     private void reassignChannelsToolStripMenuItem_Click(object sender, EventArgs e)
     {
-      SensorDetailsPane val = RightSidePane[0] as SensorDetailsPane;
-      if (val == null) return;
+      SensorDetailsPane detailsPane = RightSidePane[0] as SensorDetailsPane;
+      if (detailsPane == null) return;
 
-      val.reassignChansButton_Click(sender, e);
+      detailsPane.reassignChansButton_Click(sender, e);
     }
 
     private void removeToolStripMenuItem_Click(object sender, EventArgs e)
     {
-      SensorDetailsPane val = RightSidePane[0] as SensorDetailsPane;
-      if (val == null) return;
+      SensorDetailsPane detailsPane = RightSidePane[0] as SensorDetailsPane;
+      if (detailsPane == null) return;
 
-      val.buttonRemoveSensor_Click(sender, e);
+      detailsPane.buttonRemoveSensor_Click(sender, e);
     }
 
     private void removeAllSensorsToolStripMenuItem_Click(object sender, EventArgs e)

@@ -80,8 +80,8 @@ namespace CydeTec
             imageList1.Images.Clear();
             // Index 0 must be the configuration icon and index 1 the folder icon, because list
             // items refer to them by number.
-            imageList1.Images.Add((Image)Resources.test_config);
-            imageList1.Images.Add((Image)Resources.project_folder);
+            imageList1.Images.Add(Resources.test_config);
+            imageList1.Images.Add(Resources.project_folder);
 
             if (mViewingProjectKey == 0)
             {
@@ -151,7 +151,7 @@ namespace CydeTec
                         // Each configuration with an emblem gets its own overlaid icon appended to
                         // the list, and this rebuild clears those icons again. The new icon's
                         // index is therefore always the last one.
-                        imageList1.Images.Add(Utilities.Utilities.OverlayImages((Image)Resources.test_config,
+                        imageList1.Images.Add(Utilities.Utilities.OverlayImages(Resources.test_config,
                             ((TestConfigurationDescriptor)tdc.ConfigObject).Emblem));
                         i.ImageIndex = imageList1.Images.Count - 1;
                     }
@@ -416,7 +416,7 @@ namespace CydeTec
         {
             listViewConfigs.LabelEdit = false;
             string original = listViewConfigs.Items[e.Item].Text;
-            string newName = (string)e.Label;
+            string newName = e.Label;
 
             if (SelectedProject != null)
             {
@@ -473,11 +473,11 @@ namespace CydeTec
 
                 //Sigh - we need the project link from the original still, so keep
                 //track of what our new TDC's project is, and delete the old one
-                List<DBTestDescriptionConfig> oldTdc = mMainTest.TestDescription.GetConfigsOwned(newName);
+                List<DBTestDescriptionConfig> renamedTdc = mMainTest.TestDescription.GetConfigsOwned(newName);
                 // The new record takes its project from the folder currently being viewed, since
                 // the original is being deleted.
-                oldTdc[0].ProjectLink = mViewingProjectKey;
-                oldTdc[0].CommitModifications();
+                renamedTdc[0].ProjectLink = mViewingProjectKey;
+                renamedTdc[0].CommitModifications();
                 List<DBTestDescriptionConfig> l = mMainTest.TestDescription.GetConfigsOwned(original);
                 DB.Get().TestDescriptionConfigCollection.Delete(l[0]);
             }
@@ -509,11 +509,11 @@ namespace CydeTec
 
             mMainTest.DoSaveConfig();
             // origin project of this new config sits in the current view
-            List<DBTestDescriptionConfig> blah = mMainTest.TestDescription.GetConfigsOwned(name);
+            List<DBTestDescriptionConfig> newTdc = mMainTest.TestDescription.GetConfigsOwned(name);
             // The project link is set after saving, because the saved record does not know which
             // folder is being viewed.
-            blah[0].ProjectLink = mViewingProjectKey;
-            blah[0].CommitModifications();
+            newTdc[0].ProjectLink = mViewingProjectKey;
+            newTdc[0].CommitModifications();
 
             LoadConfigs();
         }

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using CommandManagement;
 using UIHelpers;
 using Base;
-using UI;
 using DF;
 namespace CydeTec {
 	/// <summary>

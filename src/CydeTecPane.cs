@@ -4,16 +4,6 @@ using System.Collections;
 using System.Linq;
 using System.Windows.Forms;
 using UIHelpers;
-using EW.Interop.Native;
-using EW.ExportInterfaces.Native;
-using NationalInstruments.Analysis.Conversion;
-using EW.WFT.Comrad.FileIO;
-using EW.Base;
-using EW.WFT.Comrad.Components.UI_Form;
-using EW.Utility.Extensions;
-using EW.WFT.Comrad.Components.BalloonTip;
-using Infragistics.Win.UltraWinMaskedEdit;
-using UIHelpers.DockHelpers;
 
 namespace CydeTec
 {

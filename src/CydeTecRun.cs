@@ -131,7 +131,7 @@ namespace CydeTec
             }
             this.protocolSequenceView.Invalidate();
 
-            PopuateImages();
+            PopulateImages();
 
             if (this.mMainTest.TestRun.Props.ContainsKey("notes"))
             {
@@ -150,7 +150,7 @@ namespace CydeTec
             this.protocolSequenceView.Focus();
         }
 
-        void PopuateImages()
+        void PopulateImages()
         {
             // The gallery is cleared first so that repeated calls reflect Props exactly, with no
             // duplicates.
@@ -383,14 +383,14 @@ namespace CydeTec
                     while (this.mMainTest.TestRun.Props.ContainsKey(String.Format("image{0}",i))) i++;
 
                     // Images are stored as strings in Props under keys that begin with "image".
-                    // PopuateImages rebuilds the gallery from every such key.
+                    // PopulateImages rebuilds the gallery from every such key.
                     this.mMainTest.TestRun.Props[String.Format("image{0}", i)] = Utilities.Utilities.MakeStringFromImage(newimage);
                     image.Dispose();
                     newimage.Dispose();
                 }
                 // The run is committed once after all selected files are added, not once per file.
                 this.mMainTest.TestRun.CommitModifications();
-                PopuateImages();
+                PopulateImages();
 
             }
 

@@ -31,8 +31,8 @@ namespace CydeTec
 				{
 					// A suggestion already holding "(n)" counts up from n: "Rest (2)" tries "Rest
 					// (3)", then "Rest (4)".
-					int seNum = int.Parse(numMatch.Groups[1].Value) + appendNumber;
-					generatedName = numPattern.Replace(inSuggestedName, "(" + seNum + ")");
+					int number = int.Parse(numMatch.Groups[1].Value) + appendNumber;
+					generatedName = numPattern.Replace(inSuggestedName, "(" + number + ")");
 				}
 				else
 				{
@@ -51,11 +51,11 @@ namespace CydeTec
 		{
 			get
 			{
-				foreach (WelrilixTaskSettings setExp in this)
+				foreach (WelrilixTaskSettings task in this)
 				{
-					if (setExp.Name.Equals(name))
+					if (task.Name.Equals(name))
 					{
-						return setExp;
+						return task;
 					}
 				}
 				return null;

@@ -147,15 +147,4 @@ namespace Base
 	}
 }
 
-namespace UI { internal class Placeholder { } }
 namespace DataFlowStuff { public class DataflowException : Exception { public DataflowException(string message) : base(message) { } } }
-namespace UIHelpers.DockHelpers { internal class Placeholder { } }
-namespace EW.Base { internal class Placeholder { } }
-namespace EW.ExportInterfaces.Native { internal class Placeholder { } }
-namespace EW.Interop.Native { internal class Placeholder { } }
-namespace EW.Utility.Extensions { internal class Placeholder { } }
-namespace EW.WFT.Comrad.Components.BalloonTip { internal class Placeholder { } }
-namespace EW.WFT.Comrad.Components.UI_Form { internal class Placeholder { } }
-namespace EW.WFT.Comrad.FileIO { internal class Placeholder { } }
-namespace Infragistics.Win.UltraWinMaskedEdit { internal class Placeholder { } }
-namespace NationalInstruments.Analysis.Conversion { internal class Placeholder { } }
