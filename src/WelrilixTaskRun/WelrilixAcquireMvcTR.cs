@@ -264,8 +264,8 @@ namespace CydeTec.WelrilixTaskRun
             }
 
             // update the result
-            labelOperatorPrompt.Text = "Data collection done.  MVC in selected range = " + ((float)settings.AcquiredMvcValue).ToString("g3") + " "+ (string)settings.SensorForFeedback.Units() +
-                " (offset = " + ((float)settings.AcquiredMvcOffset).ToString("g3") + " " + (string)settings.SensorForFeedback.Units() + ")";
+            labelOperatorPrompt.Text = "Data collection done.  MVC in selected range = " + ((float)settings.AcquiredMvcValue).ToString("g3") + " "+ settings.SensorForFeedback.Units() +
+                " (offset = " + ((float)settings.AcquiredMvcOffset).ToString("g3") + " " + settings.SensorForFeedback.Units() + ")";
 
             // Updates the key if it exists and adds it otherwise, so that moving the markers again
             // overwrites the stored MVC. The value is written in English culture so the decimal

@@ -212,7 +212,7 @@ namespace CydeTec.WelrilixTaskRun {
                             // A decomposition sensor owns several channel paths, and each one gets
                             // filters and a CDP, but only its first channel is drawn for the
                             // subject.
-                            if (((SensorWelrilix)sb).OwnedCDPDs.IndexOf(cdpd) == 0) { // plot first only
+                            if (sb.OwnedCDPDs.IndexOf(cdpd) == 0) { // plot first only
                                 subjectFeedbackCDP.OutputManagerBlock.AddStrip(0, feedbackPOCPOIClone, feedbackPOCPOIClone.MainPort, dparams);
                             }
                         }

@@ -331,7 +331,7 @@ namespace CydeTec.WelrilixTaskRun
 				// Only paths with no input filters count as decomposition channels, so the RMS and
 				// lowpass feedback paths of the same sensor are left out of "WelrilixChans".
 				if (s.SameUserAssignedNameAs(settings.SensorForAcquire)
-						&& ((ChannelDataPath)(c.OwnerCDPs[0])).InputFilterStackBlock.FilterInstances.Count == 0)
+						&& c.OwnerCDPs[0].InputFilterStackBlock.FilterInstances.Count == 0)
 				{
 					indexStringWelrilix = indexStringWelrilix + channelIndex.ToString() + " ";
 				}

@@ -54,7 +54,7 @@ namespace CydeTec.WelrilixTaskRun
 
 					DF.ChannelDataPath				rawCDP		= cdpd.MakeCDP();
 
-					DF.ChannelDataPath				rmsCDP		= null;		// only created in Overlaid mode
+					DF.ChannelDataPath				unfilteredCDP		= null;		// only created in Overlaid mode
 					// In every mode except Raw, RMS goes onto rawCDP itself, so the primary
 					// curve of the feedback sensor is smoothed.
 					if (settings.OperatorPlotStyle != WelrilixSetupMonitoringTaskSettings.PlotStyle.Raw && s.SameUserAssignedNameAs(streamSensor))	// setup RMS
@@ -69,8 +69,8 @@ namespace CydeTec.WelrilixTaskRun
 					// in Overlaid mode, also make an unfiltered CDP
 					if (settings.OperatorPlotStyle == WelrilixSetupMonitoringTaskSettings.PlotStyle.Overlaid && s.SameUserAssignedNameAs(streamSensor))
 					{
-						rmsCDP								= cdpd.MakeCDP();
-						rmsCDP.Name							= rmsCDP.Name + ".raw";
+						unfilteredCDP								= cdpd.MakeCDP();
+						unfilteredCDP.Name							= unfilteredCDP.Name + ".raw";
 					}
 
 					
@@ -87,12 +87,12 @@ namespace CydeTec.WelrilixTaskRun
 					poOperator.DrawingParameters					= dp1;
 					rawCDP.OutputManagerBlock.AddStrip(0,poOperator,poOperator.MainPort,dp2);
 
-					if (rmsCDP != null)																	// "overlaid"
+					if (unfilteredCDP != null)																	// "overlaid"
 					{
 						dp2											= WelrilixTaskRunner.MakeCurveParams(Utilities.Utilities.CalcContrastingColor(s.ColorFamily,0.5));
-						rmsCDP.OutputManagerBlock.AddStrip(0,poOperator,poOperator.MainPort,dp2);		// Put the RMS and filtered on the same PO
+						unfilteredCDP.OutputManagerBlock.AddStrip(0,poOperator,poOperator.MainPort,dp2);		// Put the RMS and filtered on the same PO
 		
-						DF.DFController.Get().AddCDP(rmsCDP);
+						DF.DFController.Get().AddCDP(unfilteredCDP);
 					}
 
 

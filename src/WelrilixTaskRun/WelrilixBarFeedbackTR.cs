@@ -61,7 +61,7 @@ namespace CydeTec.WelrilixTaskRun
             // Figure out which/how many channels the the operator wants to display
             int numRawChansToDisplayForOperator = 0;
             int positionCounter = 0;
-            foreach (DF.SensorBase ssb in (List<DF.SensorBase>)pcc.Sensors)
+            foreach (DF.SensorBase ssb in pcc.Sensors)
             {
                 if (FindMatchIn(ssb, specificSettings.SensorsForOperator))
                 {
@@ -95,10 +95,10 @@ namespace CydeTec.WelrilixTaskRun
             DF.DFController.Get().DFInputFilterStackBlock.ClearStack();
             DF.DFController.Get().DFOutputFilterStackBlock.ClearStack();
 
-            foreach (DF.SensorBase ssb in (List<DF.SensorBase>)pcc.Sensors)
+            foreach (DF.SensorBase ssb in pcc.Sensors)
             {
                 rmsFilter = null; // the channels of one sensor share its own RMS filter
-                foreach (DF.CDPDescription cdpd in (List<DF.CDPDescription>)ssb.OwnedCDPDs)
+                foreach (DF.CDPDescription cdpd in ssb.OwnedCDPDs)
                 {
                     DF.DFOutputManager dfom = DF.DFController.Get().DFOutputManagerBlock;
                     Base.DrawingParameters curveParameters, poParameters;
@@ -138,22 +138,22 @@ namespace CydeTec.WelrilixTaskRun
                                     subjectCdp.InputFilterStackBlock.FilterInstances.Add(rmsFilter);                 //<---- different CDP
 
 
-                                    DF.FilterNTap1 filterHP = new DF.FilterNTap1();
-                                    DF.FilterNTap1 filterHPDF = (DF.FilterNTap1)DF.DFController.Get().DFInputFilterStackBlock.AddFilter(filterHP);
-                                    filterHPDF.NumTaps = 1001;
-                                    filterHPDF.InstanceName = "LP 1 Hz";
-                                    filterHPDF.NTapFilterType = DF.FilterNTap1.ENTapFilterType.LowPass;
-                                    filterHPDF.WindowType = DF.FilterNTap1.EFilterWindowType.bkmannharrisNohalfcos;
-                                    filterHPDF.CutoffFreq = 1.0;
-                                    filterHPDF.DumpFilterKernel = false;
-                                    subjectCdp.InputFilterStackBlock.FilterInstances.Add(filterHPDF);
+                                    DF.FilterNTap1 filterLP = new DF.FilterNTap1();
+                                    DF.FilterNTap1 filterLPDF = (DF.FilterNTap1)DF.DFController.Get().DFInputFilterStackBlock.AddFilter(filterLP);
+                                    filterLPDF.NumTaps = 1001;
+                                    filterLPDF.InstanceName = "LP 1 Hz";
+                                    filterLPDF.NTapFilterType = DF.FilterNTap1.ENTapFilterType.LowPass;
+                                    filterLPDF.WindowType = DF.FilterNTap1.EFilterWindowType.bkmannharrisNohalfcos;
+                                    filterLPDF.CutoffFreq = 1.0;
+                                    filterLPDF.DumpFilterKernel = false;
+                                    subjectCdp.InputFilterStackBlock.FilterInstances.Add(filterLPDF);
                                 }
                             }
 
                             EW4App.FilterSimpleNormalize filterNorm = new EW4App.FilterSimpleNormalize();
                             EW4App.FilterSimpleNormalize filterNormDF = (EW4App.FilterSimpleNormalize)DF.DFController.Get().DFOutputFilterStackBlock.AddFilter(filterNorm);
-                            filterNormDF.MaxVal = (double)sensorSettings.MVCSettings.AcquiredMvcValue.Value;
-                            filterNormDF.Offset = (double)sensorSettings.MVCSettings.AcquiredMvcOffset.Value;
+                            filterNormDF.MaxVal = sensorSettings.MVCSettings.AcquiredMvcValue.Value;
+                            filterNormDF.Offset = sensorSettings.MVCSettings.AcquiredMvcOffset.Value;
                             subjectCdp.OutputFilterStackBlock.FilterInstances.Add(filterNormDF);
                         }
                         else
@@ -182,15 +182,15 @@ namespace CydeTec.WelrilixTaskRun
                                 subjectCdp.InputFilterStackBlock.FilterInstances.Add(rmsFilter);                 //<---- different CDP
 
 
-                                DF.FilterNTap1 filterHP = new DF.FilterNTap1();
-                                DF.FilterNTap1 filterHPDF = (DF.FilterNTap1)DF.DFController.Get().DFInputFilterStackBlock.AddFilter(filterHP);
-                                filterHPDF.NumTaps = 1001;
-                                filterHPDF.InstanceName = "LP 1 Hz";
-                                filterHPDF.NTapFilterType = DF.FilterNTap1.ENTapFilterType.LowPass;
-                                filterHPDF.WindowType = DF.FilterNTap1.EFilterWindowType.bkmannharrisNohalfcos;
-                                filterHPDF.CutoffFreq = 1.0;
-                                filterHPDF.DumpFilterKernel = false;
-                                subjectCdp.InputFilterStackBlock.FilterInstances.Add(filterHPDF);
+                                DF.FilterNTap1 filterLP = new DF.FilterNTap1();
+                                DF.FilterNTap1 filterLPDF = (DF.FilterNTap1)DF.DFController.Get().DFInputFilterStackBlock.AddFilter(filterLP);
+                                filterLPDF.NumTaps = 1001;
+                                filterLPDF.InstanceName = "LP 1 Hz";
+                                filterLPDF.NTapFilterType = DF.FilterNTap1.ENTapFilterType.LowPass;
+                                filterLPDF.WindowType = DF.FilterNTap1.EFilterWindowType.bkmannharrisNohalfcos;
+                                filterLPDF.CutoffFreq = 1.0;
+                                filterLPDF.DumpFilterKernel = false;
+                                subjectCdp.InputFilterStackBlock.FilterInstances.Add(filterLPDF);
                             }
                         }
 
@@ -206,7 +206,7 @@ namespace CydeTec.WelrilixTaskRun
 
                         if (ssb is DF.SensorWelrilix)
                         {
-                            if (((List<DF.CDPDescription>)ssb.OwnedCDPDs).IndexOf(cdpd) == 0)
+                            if (ssb.OwnedCDPDs.IndexOf(cdpd) == 0)
                             {
                                 subjectCdp.OutputManagerBlock.AddStrip(0, poBarBase, poBarBase.MainPort, curveParameters);
                             }
@@ -299,7 +299,7 @@ namespace CydeTec.WelrilixTaskRun
                 }
                 else
                 {
-                    poBarBase.BandYAxis.SetNewSampleValues((double)specificSettings.SubjectAxisSettings.YMin, (double)specificSettings.SubjectAxisSettings.YMax, false);
+                    poBarBase.BandYAxis.SetNewSampleValues(specificSettings.SubjectAxisSettings.YMin, specificSettings.SubjectAxisSettings.YMax, false);
                 }
 
                 ((DF.POBarGraph)poBarBase).ShowDragBar = true;
@@ -321,7 +321,7 @@ namespace CydeTec.WelrilixTaskRun
 
         private bool FindMatchIn(DF.SensorBase sensorToMatch, DF.SensorList possibleMatches)
         {
-            foreach (DF.SensorBase possibleMatch in (List<DF.SensorBase>)possibleMatches)
+            foreach (DF.SensorBase possibleMatch in possibleMatches)
             {
                 if (sensorToMatch.SameUserAssignedNameAs(possibleMatch))
                 {
