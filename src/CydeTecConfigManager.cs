@@ -51,8 +51,8 @@ namespace CydeTec
 
         private void Control_HandleCreated(object sender, EventArgs e)
         {
-            //use Windows message (0x1501 == EM_SETCUEBANNER) to display a cue banner
-            Utilities.Utilities.SendMessageStr(toolStripFilterText.Control.Handle, 0x1501, 0,
+            //use Windows message EM_SETCUEBANNER to display a cue banner
+            Utilities.Utilities.SendMessageStr(toolStripFilterText.Control.Handle, Utilities.Unsafe.NativeMethods.EM_SETCUEBANNER, 0,
                             "Search configurations...");
         }
 
