@@ -20,7 +20,7 @@ namespace CydeTec.WelrilixUI
         }
 
 
-        public ChooseMVCorRMS( SubjectSensorSettings inSettings, WelrilixTaskSettingsList mPossibleMVCTasks)
+        public ChooseMVCorRMS( SubjectSensorSettings inSettings, WelrilixTaskSettingsList possibleMVCTasks)
         {
             InitializeComponent();
 
@@ -41,7 +41,7 @@ namespace CydeTec.WelrilixUI
             comboBoxMVCFrom.Items.Clear();
             // Only MVC acquisition tasks whose feedback sensor has the same user-assigned name as
             // this sensor are offered as the normalization source.
-            foreach (WelrilixTaskSettings settings in mPossibleMVCTasks) {
+            foreach (WelrilixTaskSettings settings in possibleMVCTasks) {
                 WelrilixAcquireMvcTaskSettings d = settings as WelrilixAcquireMvcTaskSettings;
                 if ( (d != null) &&
                      (d.SensorForFeedback != null) &&

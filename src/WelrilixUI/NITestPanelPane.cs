@@ -17,8 +17,8 @@ namespace CydeTec.WelrilixUI
         /// These values are passed to SendMessage as the message, wParam pair used to close the
         /// embedded window.
         /// </summary>
-        public const Int32 WM_COMMAND = 0x0112;
-        public const Int32 WM_CLOSE = 0xf060;
+        public const Int32 WM_SYSCOMMAND = 0x0112;
+        public const Int32 SC_CLOSE = 0xf060;
 
         IntPtr mTestPanelHandle = IntPtr.Zero;
         String mDeviceName;
@@ -74,7 +74,7 @@ namespace CydeTec.WelrilixUI
         {
             if (mTestPanelHandle != IntPtr.Zero)
             {
-                Utilities.Utilities.SendMessage(mTestPanelHandle, WM_COMMAND, WM_CLOSE, 0);   
+                Utilities.Utilities.SendMessage(mTestPanelHandle, WM_SYSCOMMAND, SC_CLOSE, 0);   
             }
 
             mTestPanelHandle = IntPtr.Zero;
@@ -155,7 +155,7 @@ namespace CydeTec.WelrilixUI
 
             // The external window and process are released whether or not disposing is true.
             if (mTestPanelHandle != IntPtr.Zero)
-                Utilities.Utilities.SendMessage(mTestPanelHandle, WM_COMMAND, WM_CLOSE, 0);
+                Utilities.Utilities.SendMessage(mTestPanelHandle, WM_SYSCOMMAND, SC_CLOSE, 0);
 
             mTestPanelHandle = IntPtr.Zero;
 

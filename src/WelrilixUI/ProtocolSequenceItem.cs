@@ -49,11 +49,11 @@ namespace CydeTec.WelrilixUI
         private float mHighlightIntensity;
 
 
-        public ProtocolSequenceItem(Image b, string s, Color c)
+        public ProtocolSequenceItem(Image image, string name, Color color)
         {
-            mBitmap = b;
-            mName = s;
-            mColor = c;
+            mBitmap = image;
+            mName = name;
+            mColor = color;
             // Every item starts with an empty list. The BackLinks setter can replace it with
             // another list.
             mBackLinks = new List<ProtocolSequenceItem>();
@@ -148,8 +148,6 @@ namespace CydeTec.WelrilixUI
 
             using (Pen p = new Pen(Color.DarkGray, 5.0f))
             {
-                // The arrow starts at the right edge at mid-height and is drawn before the fill.
-                // Its start is therefore drawn under the tile.
                 if (bDrawArrow == true)
                 {
                     p.EndCap = LineCap.ArrowAnchor;

@@ -19,7 +19,7 @@ namespace CydeTec.WelrilixUI
         public TabbedSettingsContainer()
         {
             InitializeComponent();
-            Utilities.Utilities.SendMessageStr(textBoxPromptSound.Handle, 0x1501, 0, "Double-click to select an audio file");
+            Utilities.Utilities.SendMessageStr(textBoxPromptSound.Handle, Utilities.Unsafe.NativeMethods.EM_SETCUEBANNER, 0, "Double-click to select an audio file");
         }
 
         /// <summary>
@@ -57,17 +57,17 @@ namespace CydeTec.WelrilixUI
 
            comboBoxStartTrig.Items.Clear();
            comboBoxStopTrig.Items.Clear();
-           foreach (InputSubsystemBase inBase in DFController.Get().DFHardwareInputBlock.SubsystemList)
+           foreach (InputSubsystemBase subsystem in DFController.Get().DFHardwareInputBlock.SubsystemList)
            {
-            IStartTriggerProvider provider1 = inBase as IStartTriggerProvider;
-            IStopTriggerProvider provider2 = inBase as IStopTriggerProvider;
-            if (provider1 != null)
+            IStartTriggerProvider startProvider = subsystem as IStartTriggerProvider;
+            IStopTriggerProvider stopProvider = subsystem as IStopTriggerProvider;
+            if (startProvider != null)
             {
-                comboBoxStartTrig.Items.Add(provider1.StartTriggerProviderName());
+                comboBoxStartTrig.Items.Add(startProvider.StartTriggerProviderName());
             }
-            if (provider2 != null)
+            if (stopProvider != null)
             {
-                comboBoxStopTrig.Items.Add(provider2.StopTriggerProviderName());
+                comboBoxStopTrig.Items.Add(stopProvider.StopTriggerProviderName());
             }
            }
            // A stored provider that no longer appears among the hardware subsystems leaves the

@@ -12,7 +12,7 @@ namespace CydeTec.WelrilixUI
     public class TaskSettingsView : Panel
     {
         private Control mHostedControl = null;
-        private ProtocolSequenceView mAssociatedSequeceView;
+        private ProtocolSequenceView mAssociatedSequenceView;
 
 
         public TaskSettingsView()
@@ -43,8 +43,6 @@ namespace CydeTec.WelrilixUI
             // so both must be set whenever a control is hosted.
             if (HostedControl == null) return;
             e.Graphics.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
-
-            Rectangle hostedControlBound = HostedControl.Bounds;
 
             // All three roots come in screen coordinates, so the arrow lines up across the two
             // panels.
@@ -128,8 +126,8 @@ namespace CydeTec.WelrilixUI
 
         public ProtocolSequenceView AssociatedSequenceView
         {
-            get { return mAssociatedSequeceView; }
-            set { mAssociatedSequeceView = value; }
+            get { return mAssociatedSequenceView; }
+            set { mAssociatedSequenceView = value; }
         }
 
         public Point LeftArrowRoot
